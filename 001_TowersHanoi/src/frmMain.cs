@@ -62,6 +62,12 @@ namespace TowersHanoi
 			hanoi.NewGame();
 		}
 
+		[STAThread]
+		static void Main()
+		{
+			Application.Run(new frmMain());
+		}
+
 		#region Windows Form Designer generated code
 		private void InitializeComponent()
 		{
@@ -255,13 +261,14 @@ namespace TowersHanoi
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.AutoScroll = true;
 			this.AutoValidate = System.Windows.Forms.AutoValidate.EnableAllowFocusChange;
+			this.BackColor = System.Drawing.Color.White;
+			this.Menu = this.mainMenu;
 			this.ClientSize = new System.Drawing.Size(240, 268);
 			this.ControlBox = false;
 			this.Controls.Add(this.lblZuege);
 			this.Controls.Add(this.lblZuegeTitle);
 			this.Controls.Add(this.lblMinZuege);
 			this.Controls.Add(this.lblTitleMinZuege);
-			this.Menu = this.mainMenu;
 			this.MinimizeBox = false;
 			this.Name = "frmMain";
 			this.Text = "Pocket Towers of Hanoi";
