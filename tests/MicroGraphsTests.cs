@@ -142,6 +142,31 @@ namespace Tests
 			Assert.True(Field<bool>(bar, "showBarValue"));
 			Assert.Equal(33, Field<double>(bar, "selectedYValue"));
 			Assert.Equal(1, Field<int>(bar, "selectedCompareBar"));
+			// The readout stands over the tapped compare bar, not over the main bar at 142.
+			Assert.Equal(158, Field<double>(bar, "selectedBarXLocation"));
+		}
+
+		[Fact]
+		public void BarGraphAxisReachesBelowTheLowestCompareValue()
+		{
+			BarGraph bar = new BarGraph(new double[] {1, 2, 3}, new double[] {10, 20, 30}, 240, 240);
+			bar.CompareBars(new double[] {5, -5, 15}, "Last year");
+			Draw(bar);
+			Assert.Equal(-6, Field<double>(bar, "minY"), 6);
+		}
+
+		[Fact]
+		public void LineGraphsPaintWithTheColoursSetAfterConstruction()
+		{
+			Control[] graphs = {new LineGraph(X, Y, 240, 240), new LineGraphForDateTime(Days(5), Y, 240, 240)};
+			foreach(Control graph in graphs)
+			{
+				graph.GetType().GetProperty("BackgroundColor").SetValue(graph, Color.Yellow);
+				graph.GetType().GetProperty("GraphBgColor").SetValue(graph, Color.Pink);
+				Bitmap bitmap = Draw(graph);
+				Assert.True(HasColor(bitmap, Color.Yellow), graph.GetType().Name + " background");
+				Assert.True(HasColor(bitmap, Color.Pink), graph.GetType().Name + " graph background");
+			}
 		}
 
 		[Fact]

@@ -449,8 +449,9 @@ namespace SelmeBex.MG
 				getMinValue(dataSet);
 				min = getMinValue(dataSet) < min? getMinValue(dataSet):min;
 			}
-			// The sign test reads minY, which still holds the main set's minimum. The value scaled
-			// is min across all sets. Example: a min of 10 gives minY 8.
+			// The sign test and the value scaled are both the minimum across all sets, as for the
+			// upper bound. Example: a min of 10 gives minY 8.
+			minY = min;
 			if(minY > 0)
 			{
 				//only positive y values are used...
@@ -976,7 +977,7 @@ namespace SelmeBex.MG
 									selectedCompareBar = ccb;
 									selectedXValue = xValues[j];
 									selectedYValue = yValuesTemp[j];
-									selectedBarXLocation = x1;
+									selectedBarXLocation = x1 + ccb*barWidth;
 									selectedBarYLocation = y1;
 								}
 								else
@@ -986,7 +987,7 @@ namespace SelmeBex.MG
 									selectedCompareBar = ccb;
 									selectedXValue = xValues[j];
 									selectedYValue = yValuesTemp[j];
-									selectedBarXLocation = x1;
+									selectedBarXLocation = x1 + ccb*barWidth;
 									selectedBarYLocation = y1;
 								}
 								Refresh();

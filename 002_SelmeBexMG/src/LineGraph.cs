@@ -558,6 +558,7 @@ namespace SelmeBex.MG
 		public Color BackgroundColor {
 			set	{
 				backgroundColor = value;
+				backgroundBrush = new SolidBrush(value);
 			}
 			get	{
 				return backgroundColor;
@@ -685,6 +686,7 @@ namespace SelmeBex.MG
 		public Color GraphBgColor {
 			set	{
 				graphBgColor = value;
+				graphBgBrush = new SolidBrush(value);
 			}
 			get	{
 				return graphBgColor;

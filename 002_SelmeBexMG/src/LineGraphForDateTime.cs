@@ -1028,7 +1028,10 @@ namespace SelmeBex.MG
 		#region Properties
 		public System.Drawing.Color BackgroundColor
 		{
-			set{this.backgroundColor = value;}
+			set{
+				this.backgroundColor = value;
+				this.backgroundBrush = new SolidBrush(value);
+			}
 			get{return this.backgroundColor;}
 		}
 		public System.Drawing.Color BorderColor
@@ -1104,7 +1107,10 @@ namespace SelmeBex.MG
 		}
 		public System.Drawing.Color GraphBgColor
 		{
-			set{this.graphBgColor = value;}
+			set{
+				this.graphBgColor = value;
+				this.graphBgBrush = new SolidBrush(value);
+			}
 			get{return this.graphBgColor;}
 		}
 		public System.Drawing.Color LineColor
@@ -1357,8 +1363,15 @@ namespace SelmeBex.MG
 				}
 			}
 			get{
-				// The getter always returns null. The data is kept only as ticks in xValues.
-				return null;
+				// The dates are rebuilt from the ticks kept in xValues.
+				if (xValues == null)
+					return null;
+				DateTime[] dates = new DateTime[xValues.Length];
+				for(int i=0;i<xValues.Length;i++)
+				{
+					dates[i] = new DateTime((long)xValues[i]);
+				}
+				return dates;
 			}
 		}
 		/// <summary>

@@ -435,9 +435,8 @@ namespace SelmeBex.MG {//MG stands for Micro Graphs
 				r=Math.Sqrt(tmp1*tmp1+tmp2*tmp2);
 				//distance from the center of the graph
 				if(r<radius){
-					// Atan only returns -90 to 90 degrees, so points on opposite sides of the
-					// center report the same angle.
-					theta = Math.Atan(tmp2/tmp1);
+					// Atan2 tells points on opposite sides of the center apart: -180 to 180 degrees.
+					theta = Math.Atan2(tmp2, tmp1);
 					MessageBox.Show("angle = "+theta*180/Math.PI);
 					return;
 				}
