@@ -46,8 +46,9 @@ namespace Tests
 			Invoke(form, "frmMain_MouseDown", form, new MouseEventArgs(MouseButtons.Left, 1, from.X, from.Y, 0));
 			Invoke(form, "frmMain_MouseMove", form, new MouseEventArgs(MouseButtons.Left, 0, to.X, to.Y, 0));
 			using(Bitmap screen = new Bitmap(form.Width, form.Height))
+			using(Graphics g = Graphics.FromImage(screen))
 			{
-				Invoke(form, "frmMain_Paint", form, new PaintEventArgs(Graphics.FromImage(screen), form.ClientRectangle));
+				Invoke(form, "frmMain_Paint", form, new PaintEventArgs(g, form.ClientRectangle));
 			}
 			Invoke(form, "frmMain_MouseUp", form, new MouseEventArgs(MouseButtons.Left, 1, to.X, to.Y, 0));
 		}
@@ -61,8 +62,8 @@ namespace Tests
 				Spiel spiel = Field<Spiel>(form, "hanoi");
 				Scheibe smallest = spiel.staebe[0].GetLastScheibe();
 				int x = smallest.x;
-				// The smallest of 3 disks lies at x 17 to 65, y 156 to 174; the drop at x 100 lands on rod 2.
-				Drag(form, new Point(40, 165), new Point(100, 150));
+				// The smallest of 3 disks lies at x 17 to 65, y 156 to 174; drawn from x 118, it overlaps rod 2 (x 111 to 121).
+				Drag(form, new Point(40, 165), new Point(125, 150));
 				Assert.Same(smallest, spiel.staebe[1].GetLastScheibe());
 				Assert.Equal(x + 75, smallest.x);
 				Assert.Equal(200, smallest.y);
@@ -72,6 +73,14 @@ namespace Tests
 				Assert.Equal(2, spiel.staebe[0].GetCountScheibe());
 				Assert.Same(smallest, spiel.staebe[1].GetLastScheibe());
 				Assert.Equal("1", Field<Label>(form, "lblZuege").Text);
+
+				// After a drop on rod 3, pressing the smallest disk and letting go unmoved drops it nowhere.
+				Drag(form, new Point(40, 187), new Point(175, 150));
+				Assert.Equal(1, spiel.staebe[2].GetCountScheibe());
+				Invoke(form, "frmMain_MouseDown", form, new MouseEventArgs(MouseButtons.Left, 1, 116, 209, 0));
+				Invoke(form, "frmMain_MouseUp", form, new MouseEventArgs(MouseButtons.Left, 1, 116, 209, 0));
+				Assert.Same(smallest, spiel.staebe[1].GetLastScheibe());
+				Assert.Equal("2", Field<Label>(form, "lblZuege").Text);
 			}
 		}
 

@@ -339,11 +339,11 @@ namespace TowersHanoi
 				PickingScheibe=StabVon.GetLastScheibe();	
 				// The dragged disk's resting place is painted white, so this relies on a white
 				// form background to hide it.
-				gSpielfeld.FillEllipse(new SolidBrush(Color.White), 
+				gSpielfeld.FillEllipse(Brushes.White, 
 					new Rectangle(PickingScheibe.x,PickingScheibe.y,PickingScheibe.width,PickingScheibe.height));
-				gSpielfeld.DrawEllipse(new System.Drawing.Pen(Color.White,1.0f), 
+				gSpielfeld.DrawEllipse(Pens.White, 
 					new Rectangle(PickingScheibe.x,PickingScheibe.y,PickingScheibe.width,PickingScheibe.height));					
-				gSpielfeld.FillRectangle(new SolidBrush(Color.BurlyWood),
+				gSpielfeld.FillRectangle(Brushes.BurlyWood,
 					new Rectangle(StabVon.x,StabVon.y,StabVon.width,StabVon.height));
 				for (int scb=0; scb<StabVon.scheiben.Length;scb++)
 				{
@@ -351,9 +351,10 @@ namespace TowersHanoi
 					
 					if (scheibe!=null && scheibe != PickingScheibe)
 					{
-						gSpielfeld.FillEllipse(new SolidBrush(scheibe.color), 
+						using (SolidBrush brush=new SolidBrush(scheibe.color))
+						gSpielfeld.FillEllipse(brush, 
 							new Rectangle(scheibe.x,scheibe.y,scheibe.width,scheibe.height));
-						gSpielfeld.DrawEllipse(new System.Drawing.Pen(Color.Black,1.0f), 
+						gSpielfeld.DrawEllipse(Pens.Black, 
 							new Rectangle(scheibe.x,scheibe.y,scheibe.width,scheibe.height));					
 						}
 					}
@@ -368,7 +369,7 @@ namespace TowersHanoi
 			{
 				Stab stab=hanoi.staebe[i];
 						
-				gSpielfeld.FillRectangle(new SolidBrush(Color.BurlyWood),
+				gSpielfeld.FillRectangle(Brushes.BurlyWood,
 					new Rectangle(stab.x,stab.y,stab.width,stab.height));
 				if (stab.scheiben!=null)
 				{
@@ -378,9 +379,10 @@ namespace TowersHanoi
 						
 						if (scheibe!=null && scheibe != PickingScheibe)
 						{
-							gSpielfeld.FillEllipse(new SolidBrush(scheibe.color), 
+							using (SolidBrush brush=new SolidBrush(scheibe.color))
+							gSpielfeld.FillEllipse(brush, 
 								new Rectangle(scheibe.x,scheibe.y,scheibe.width,scheibe.height));
-							gSpielfeld.DrawEllipse(new System.Drawing.Pen(Color.Black,1.0f), 
+							gSpielfeld.DrawEllipse(Pens.Black, 
 								new Rectangle(scheibe.x,scheibe.y,scheibe.width,scheibe.height));					
 						}
 						}
@@ -404,8 +406,7 @@ namespace TowersHanoi
 				Rectangle stabr=new Rectangle(stab.x,stab.y,stab.width,stab.height);
 				// The disk must overlap the rod horizontally and its bottom edge must lie inside
 				// the rod's height.
-				if ((selectedRecScheibe.Left < stabr.Left && stabr.Right>selectedRecScheibe.Left) 
-					|| (selectedRecScheibe.Right<stabr.Left && stabr.Right>selectedRecScheibe.Right))
+				if (selectedRecScheibe.Left < stabr.Right && selectedRecScheibe.Right > stabr.Left)
 					if (selectedRecScheibe.Top> stabr.Top && stabr.Top < selectedRecScheibe.Bottom
 						&& stabr.Bottom>selectedRecScheibe.Bottom)
 					{
@@ -503,6 +504,9 @@ namespace TowersHanoi
 				//Scheibe auf Stab greifen
 				if (DarfHierGedragtWerden(new Point(e.X,e.Y)))
 				{
+					// The drag starts at the press; no drop rectangle exists until the disk is drawn.
+					mPos=new Point(e.X,e.Y);
+					selectedRecScheibe=Rectangle.Empty;
 					ScheibePicking =true;
 				}
 
@@ -560,8 +564,9 @@ namespace TowersHanoi
 				// The dragged disk is drawn 7 pixels up and left of the pointer. Its rectangle is
 				// saved here for the drop test on mouse up.
 				Rectangle recScheibe=new Rectangle(mPos.X-7,mPos.Y-7,pickedScheibe.width,pickedScheibe.height);
-				g.FillEllipse(new SolidBrush(pickedScheibe.color), recScheibe);
-				g.DrawEllipse(new System.Drawing.Pen(Color.Black,1.0f), recScheibe);				
+				using (SolidBrush brush=new SolidBrush(pickedScheibe.color))
+				g.FillEllipse(brush, recScheibe);
+				g.DrawEllipse(Pens.Black, recScheibe);				
 				selectedRecScheibe =recScheibe;
 			}
 			
@@ -573,9 +578,6 @@ namespace TowersHanoi
 				this.NewGame();
 			
 			}
-			// The Graphics object belongs to the paint event and is disposed here, at the end of
-			// the handler.
-			g.Dispose();
 		}
 		Color BackgroundImageColor(System.Drawing.Image image)
 		{
