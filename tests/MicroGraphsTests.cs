@@ -44,6 +44,20 @@ namespace Tests
 			return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
 		}
 
+		// Runs the control's own paint handler on another thread and tells whether it ended in time.
+		static bool PaintsInTime(Control control, string handler)
+		{
+			MethodInfo paint = control.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance);
+			return System.Threading.Tasks.Task.Run(() =>
+			{
+				using(Bitmap bitmap = new Bitmap(240, 240))
+				using(Graphics g = Graphics.FromImage(bitmap))
+				{
+					paint.Invoke(control, new object[] {control, new PaintEventArgs(g, new Rectangle(0, 0, 240, 240))});
+				}
+			}).Wait(10000);
+		}
+
 		static DateTime[] Days(int count)
 		{
 			DateTime[] days = new DateTime[count];
@@ -83,13 +97,18 @@ namespace Tests
 		public void PieGraphRefusesBadDataAndKeepsTheLastValid()
 		{
 			PieGraph pie = new PieGraph(new double[] {1, 2}, new[] {"a", "b"}, 240, 240);
-			Assert.Throws<PieDataException>(() => pie.Data = null);
 			Assert.Throws<PieDataException>(() => pie.Data = new double[] {1, -2});
 			Assert.Throws<PieDataException>(() => pie.Data = new double[] {1, 2, 3});
 			Assert.Throws<PieDataException>(() => pie.Labels = new[] {"a"});
 			Assert.Equal(new double[] {1, 2}, pie.Data);
 			Assert.Equal(new[] {"a", "b"}, pie.Labels);
 			Assert.Throws<PieDataException>(() => new PieGraph(new double[] {-1}, new[] {"a"}, 240, 240));
+
+			// Clearing Data lets the slice count change.
+			pie.Data = null;
+			pie.Labels = new[] {"a", "b", "c"};
+			pie.Data = new double[] {1, 2, 3};
+			Assert.Equal(3, pie.Labels.Length);
 		}
 
 		[Fact]
@@ -121,13 +140,14 @@ namespace Tests
 			Assert.Throws<IncompatibleDataException>(() => dates.XValuesInDateTime = Days(2));
 			Assert.Throws<IncompatibleDataException>(() => dates.CompareLines(null, "none"));
 			Assert.Same(Y, dates.YValues);
+			Assert.Throws<IncompatibleDataException>(() => new LineGraphForDateTime(Days(5), new double[] {1, 2}, 240, 240));
 		}
 
 		[Fact]
 		public void TapOnABarSelectsItAndShowsItsValue()
 		{
 			BarGraph bar = new BarGraph(X, Y, 240, 240);
-			bar.CompareBars(LastYear, "Last year");
+			bar.CompareBars(LastYear, null);
 			Assert.False(HasColor(Draw(bar), Color.Red));
 			// Bar 3 starts at 30 + 4 + 3*36 = 142 and is 16 wide; its compare bar follows at 158.
 			Tap(bar, 150, 205);
@@ -144,15 +164,62 @@ namespace Tests
 			Assert.Equal(1, Field<int>(bar, "selectedCompareBar"));
 			// The readout stands over the tapped compare bar, not over the main bar at 142.
 			Assert.Equal(158, Field<double>(bar, "selectedBarXLocation"));
+			Draw(bar);
 		}
 
 		[Fact]
-		public void BarGraphAxisReachesBelowTheLowestCompareValue()
+		public void AxesReachEveryCompareValue()
 		{
-			BarGraph bar = new BarGraph(new double[] {1, 2, 3}, new double[] {10, 20, 30}, 240, 240);
-			bar.CompareBars(new double[] {5, -5, 15}, "Last year");
-			Draw(bar);
-			Assert.Equal(-6, Field<double>(bar, "minY"), 6);
+			double[] main = {10, 20, 30};
+			double[] compare = {5, -5, 15};
+			BarGraph bar = new BarGraph(new double[] {1, 2, 3}, main, 240, 240);
+			bar.CompareBars(compare, "Last year");
+			LineGraph line = new LineGraph(new double[] {1, 2, 3}, main, 240, 240);
+			line.CompareLines(compare, "Last year");
+			LineGraphForDateTime dates = new LineGraphForDateTime(Days(3), main, 240, 240);
+			dates.CompareLines(compare, "Last year");
+			foreach(Control graph in new Control[] {bar, line, dates})
+			{
+				Draw(graph);
+				Assert.Equal(-6, Field<double>(graph, "minY"), 6);
+				foreach(double value in compare)
+				{
+					// Pixels above the bottom of the 180-pixel plot.
+					Assert.InRange((value + 6) / Field<double>(graph, "yScalingRatio"), 0, 180);
+				}
+			}
+		}
+
+		[Fact]
+		public void ChartsPaintBeforeTheirDataAndFollowTheSizeGivenLater()
+		{
+			PieGraph pie = new PieGraph();
+			BarGraph bar = new BarGraph();
+			LineGraph line = new LineGraph();
+			Control[] graphs = {pie, bar, line, new LineGraphForDateTime(Days(5), Y, 100, 100)};
+			foreach(Control graph in graphs)
+			{
+				graph.Size = new Size(240, 240);
+				Draw(graph);
+			}
+			pie.Data = new double[] {1, 2};
+			pie.Labels = new[] {"a", "b"};
+			bar.XValues = line.XValues = X;
+			bar.YValues = line.YValues = Y;
+			foreach(Control graph in graphs)
+			{
+				// (235, 120) lies in the right margin, outside each chart's first size.
+				Color background = (Color)graph.GetType().GetProperty("BackgroundColor").GetValue(graph);
+				Assert.Equal(background.ToArgb(), Draw(graph).GetPixel(235, 120).ToArgb());
+			}
+		}
+
+		[Fact]
+		public void LineGraphsFinishPaintingATooNarrowPlot()
+		{
+			// At 60 pixels wide the plot has no width left between its 30-pixel insets.
+			Assert.True(PaintsInTime(new LineGraph(X, Y, 60, 240), "PaintLineGraph"));
+			Assert.True(PaintsInTime(new LineGraphForDateTime(Days(5), Y, 60, 240), "PaintLineGraph"));
 		}
 
 		[Fact]
@@ -175,12 +242,19 @@ namespace Tests
 			Control[] graphs = {new LineGraph(X, Y, 240, 240), new LineGraphForDateTime(Days(5), Y, 240, 240)};
 			foreach(Control graph in graphs)
 			{
+				graph.GetType().GetMethod("CompareLines").Invoke(graph, new object[] {LastYear, null});
 				Draw(graph);
 				int node = 3;
 				Tap(graph, (int)Field<double[]>(graph, "xDeviceValues")[node], (int)Field<double[]>(graph, "yDeviceValues")[node]);
 				Assert.True(Field<bool>(graph, "showNodeValue"), graph.GetType().Name);
 				Assert.Equal(41, Field<double>(graph, "selectedYValue"));
 				Assert.Equal(node, Field<int>(graph, "selectedNode"));
+
+				// The node of a compare line without a description shows its value too.
+				double y = 240 - 30 - (LastYear[node] - Field<double>(graph, "minY")) / Field<double>(graph, "yScalingRatio");
+				Tap(graph, (int)Field<double[]>(graph, "xDeviceValues")[node], (int)y);
+				Assert.Equal(1, Field<int>(graph, "selectedLine"));
+				Draw(graph);
 			}
 		}
 

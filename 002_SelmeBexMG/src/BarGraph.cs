@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections;
+using System.Globalization;
 
 
 namespace SelmeBex.MG
@@ -43,8 +44,8 @@ namespace SelmeBex.MG
 		private int yShift;
 
 		/// <summary>
-		/// Control size as captured by the constructors. Layout uses these, while the events button
-		/// uses the live Width and Height.
+		/// Control size, kept at the live size by OnResize. Layout uses these, while the events
+		/// button uses the live Width and Height.
 		/// </summary>
 		private int width;
 		private int height;
@@ -200,7 +201,25 @@ namespace SelmeBex.MG
 		protected override void Dispose(bool disposing)
 		{
 			// Dispose..
+			if(disposing)
+			{
+				pen.Dispose();
+				barBorderPen.Dispose();
+				barBrush.Dispose();
+				textBrush.Dispose();
+				nodalValuesBrush.Dispose();
+				labelFont.Dispose();
+				titleFont.Dispose();
+				valuesFont.Dispose();
+				nodalValuesFont.Dispose();
+			}
 			base.Dispose(disposing);
+		}
+		protected override void OnResize(EventArgs e)
+		{
+			base.OnResize(e);
+			width = Width;
+			height = Height;
 		}
 		private void InitializeComponent()
 		{
@@ -276,14 +295,15 @@ namespace SelmeBex.MG
 			}
 
 
-			//initially check the validity of data..
+			//initially check the validity of data.. nothing is drawn until both are set
 			if(xValues == null || yValues == null)
 			{
-				throw new IncompatibleDataException(xValues,yValues);
+				return;
 			}
 	
 			//fill the background of whole graphic area..
-			g.FillRectangle(new SolidBrush(backgroundColor),0,0,width,height);
+			using(SolidBrush brush = new SolidBrush(backgroundColor))
+			g.FillRectangle(brush,0,0,width,height);
 			// fix graphWidth and graphHeights...
 			graphWidth = width - 2*insets;
 			
@@ -291,7 +311,8 @@ namespace SelmeBex.MG
 
 			/*fill the area where graph is drawn with a color... to give some differenciation to graph...
 			 making it look beautiful */
-			g.FillRectangle(new SolidBrush(graphBgColor),insets+xShift,insets+yShift,graphWidth,graphHeight);
+			using(SolidBrush brush = new SolidBrush(graphBgColor))
+			g.FillRectangle(brush,insets+xShift,insets+yShift,graphWidth,graphHeight);
 
 			//draw borders around the graph...
 			if(borderOn)
@@ -330,16 +351,19 @@ namespace SelmeBex.MG
 			//draw Title
 			if(titleOn)
 			{
-				g.DrawString(title,titleFont,new SolidBrush(titleColor),insets+xShift+graphWidth/2,yShift+2);
+				using(SolidBrush brush = new SolidBrush(titleColor))
+				g.DrawString(title,titleFont,brush,insets+xShift+graphWidth/2,yShift+2);
 			}
 			
 			if(xLabelOn)
 			{
-				g.DrawString(xLabel,labelFont,new SolidBrush(labelColor),insets+xShift+4,graphHeight+insets+yShift+labelsFontSize+2);
+				using(SolidBrush brush = new SolidBrush(labelColor))
+				g.DrawString(xLabel,labelFont,brush,insets+xShift+4,graphHeight+insets+yShift+labelsFontSize+2);
 			}
 			if(yLabelOn)
 			{
-				g.DrawString(yLabel,labelFont,new SolidBrush(labelColor),xShift+4,yShift+4);
+				using(SolidBrush brush = new SolidBrush(labelColor))
+				g.DrawString(yLabel,labelFont,brush,xShift+4,yShift+4);
 			}
 			// Bars go last so they are drawn over the grid and the plot background.
 			drawBarGraph(g);
@@ -426,8 +450,9 @@ namespace SelmeBex.MG
 				getMaxValue(dataSet);
 				max = getMaxValue(dataSet) > max? getMaxValue(dataSet):max;
 			}
-			// Adds headroom above the tallest bar. Example: a max of 50 gives maxY 60, and a max
-			// of -10 gives maxY -8.
+			// Adds headroom above the tallest bar of all sets. Example: a max of 50 gives maxY 60,
+			// and a max of -10 gives maxY -8.
+			maxY = max;
 			if(max > 0)
 			{
 				//only positive y values are used...
@@ -513,7 +538,8 @@ namespace SelmeBex.MG
 				// the plot.
 				if(targetLineValue >= minY && targetLineValue <= maxY && targetLinesOn)
 				{
-					g.DrawLine(new Pen(targetLinesColor),xShift+insets,
+					using(Pen targetPen = new Pen(targetLinesColor))
+					g.DrawLine(targetPen,xShift+insets,
 						(int)(height-insets+yShift-(targetLineValue-minY)/(yScalingRatio) ),xShift+insets+graphWidth,
 						(int)(height-insets+yShift-(targetLineValue-minY)/(yScalingRatio) ));
 				}
@@ -586,20 +612,19 @@ namespace SelmeBex.MG
 							(int)xDeviceValues[i]+2+currCompareBar*barWidth,(int)yDeviceValues[i]-2,barWidth-1,barHeight);
 					}
 					if(currCompareBar < compareBarColors.Length)
-						g.FillRectangle(new SolidBrush(compareBarColors[currCompareBar-1]),
+						using(SolidBrush brush = new SolidBrush(compareBarColors[currCompareBar-1]))
+						g.FillRectangle(brush,
 							(int)xDeviceValues[i]+barWidth*(currCompareBar),(int)yDeviceValues[i],barWidth,barHeight);
 						
 					else
 					// if desired this extra color can be used
-						g.FillRectangle(new SolidBrush(compareBarColors[compareBarColors.Length-1]),
+						using(SolidBrush brush = new SolidBrush(compareBarColors[compareBarColors.Length-1]))
+						g.FillRectangle(brush,
 							(int)xDeviceValues[i]+barWidth*(currCompareBar),(int)yDeviceValues[i],barWidth,barHeight);
 
 				}
 			}
 
-			// From the first paint onward, labelFont uses the values font size. Axis labels drawn
-			// on later paints pick up this size.
-			labelFont = new Font("Arial",valuesFontSize,FontStyle.Regular);
 			// print y values ...
 			double yValue;
 			double yDivisionUnit = ((double)graphHeight)/yGrid;
@@ -614,11 +639,11 @@ namespace SelmeBex.MG
 				for(i2 = 0;i2*howMuchYShouldBeDecr+minY<= maxY;i2++)
 				{	
 					yValue = (howMuchYShouldBeDecr)*i2 + minY;
-					num = yValue.ToString().IndexOf(".");
+					num = yValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
 					stringToDisplay = yValue.ToString();
 					try
 					{
-						if(num != -1)
+						if(num != -1 && stringToDisplay.IndexOf("E") == -1)
 						{
 							// When num + precision exceeds the string length, Substring throws.
 							// The catch keeps the full string.
@@ -632,8 +657,8 @@ namespace SelmeBex.MG
 
 					// The label is right-aligned left of the y axis by an estimated 3/4 of the
 					// font size per character.
-					g.DrawString(stringToDisplay,labelFont,textBrush,
-						(float)insets + (float)xShift- stringToDisplay.Length*labelFont.Size*3/4,(int)(height-insets + yShift) - (float)yDivisionUnit*(float)i2 - labelFont.Size);
+					g.DrawString(stringToDisplay,valuesFont,textBrush,
+						(float)insets + (float)xShift- stringToDisplay.Length*valuesFont.Size*3/4,(int)(height-insets + yShift) - (float)yDivisionUnit*(float)i2 - valuesFont.Size);
 				
 				}
 			}
@@ -644,11 +669,11 @@ namespace SelmeBex.MG
 				{
 					if(!(targetLineValue < minY || targetLineValue > maxY))
 					{
-						num = targetLineValue.ToString().IndexOf(".");
+						num = targetLineValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
 						stringToDisplay = targetLineValue.ToString();
 						try
 						{
-							if(num != -1)
+							if(num != -1 && stringToDisplay.IndexOf("E") == -1)
 							{
 								stringToDisplay = stringToDisplay.Substring(0,num + precision);
 							}
@@ -658,7 +683,7 @@ namespace SelmeBex.MG
 							// don not chop off if the length is more than original length..
 						}
 						
-						g.DrawString(stringToDisplay,labelFont,textBrush,
+						g.DrawString(stringToDisplay,valuesFont,textBrush,
 							(float)(insets+xShift+graphWidth+2),(int)(height-insets+yShift-(targetLineValue-minY)/(yScalingRatio) ));
 					}
 				}
@@ -669,11 +694,11 @@ namespace SelmeBex.MG
 				for(i2 =0;i2<xDeviceValues.Length;i2++)
 				{
 					yValue = xValues[i2];
-					num = yValue.ToString().IndexOf(".");
+					num = yValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
 					stringToDisplay = yValue.ToString();
 					try
 					{
-						if(num != -1)
+						if(num != -1 && stringToDisplay.IndexOf("E") == -1)
 						{
 							stringToDisplay = stringToDisplay.Substring(0,num + precision);
 						}
@@ -683,7 +708,7 @@ namespace SelmeBex.MG
 						// don not chop off if the length is more than original length..
 					}
 					g.DrawString(stringToDisplay,
-						labelFont,textBrush,(float)xDeviceValues[i2],(float)insets+graphHeight+yShift);
+						valuesFont,textBrush,(float)xDeviceValues[i2],(float)insets+graphHeight+yShift);
 		
 				}
 			}
@@ -701,18 +726,18 @@ namespace SelmeBex.MG
 					mainLabel = mainBarLabel;
 				}
 				else{
-					mainLabel = compareBarDescription.ToArray()[selectedCompareBar-1].ToString();
+					mainLabel = Convert.ToString(compareBarDescription.ToArray()[selectedCompareBar-1]);
 				}
 				string xValue;
 				string yValue2;
 		
 				xValue ="";
 				yValue2 ="";
-				num = selectedXValue.ToString().IndexOf(".");
+				num = selectedXValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
 				xValue = selectedXValue.ToString();
 				try
 				{
-					if(num != -1)
+					if(num != -1 && xValue.IndexOf("E") == -1)
 					{
 						xValue = xValue.Substring(0,num + precision);
 					}
@@ -721,11 +746,11 @@ namespace SelmeBex.MG
 				{
 					// don not chop off if the length is more than original length..
 				}
-				num = selectedYValue.ToString().IndexOf(".");
+				num = selectedYValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
 				yValue2 = selectedYValue.ToString();
 				try
 				{
-					if(num != -1)
+					if(num != -1 && yValue2.IndexOf("E") == -1)
 					{
 						yValue2 = yValue2.Substring(0,num + precision);
 					}
@@ -738,7 +763,7 @@ namespace SelmeBex.MG
 				if(showLabelForTheSelectedBar)
 				{
 					g.DrawString(mainLabel,
-						nodalValuesFont,nodalValuesBrush,(float)selectedBarXLocation,(float)selectedBarYLocation-(float)labelFont.Size*5);
+						nodalValuesFont,nodalValuesBrush,(float)selectedBarXLocation,(float)selectedBarYLocation-(float)valuesFont.Size*5);
 				}
 					
 				if(showYValueOnlyForTheSelectedBar)
@@ -746,20 +771,21 @@ namespace SelmeBex.MG
 					string someString = yValue2;
 					
 					g.DrawString("" + someString,
-						nodalValuesFont,nodalValuesBrush,(float)selectedBarXLocation,(float)selectedBarYLocation-(float)labelFont.Size*3);
+						nodalValuesFont,nodalValuesBrush,(float)selectedBarXLocation,(float)selectedBarYLocation-(float)valuesFont.Size*3);
 						
 				}
 				else
 				{
 					string someString = "(" + xValue + "," + yValue2 + ")";
 					g.DrawString("" + someString,
-						nodalValuesFont,nodalValuesBrush,(float)selectedBarXLocation,(float)selectedBarYLocation-(float)labelFont.Size*3);
+						nodalValuesFont,nodalValuesBrush,(float)selectedBarXLocation,(float)selectedBarYLocation-(float)valuesFont.Size*3);
 				}
 
 				if(showDropLineForTheSelectedBar)
 				{
 					// The drop line runs across the whole plot at the top of the selected bar.
-					g.DrawLine(new Pen(this.dropLinesColor),insets+xShift,(int)selectedBarYLocation,insets+xShift+graphWidth,(int)selectedBarYLocation );	
+					using(Pen dropPen = new Pen(this.dropLinesColor))
+					g.DrawLine(dropPen,insets+xShift,(int)selectedBarYLocation,insets+xShift+graphWidth,(int)selectedBarYLocation );	
 				}
 
 
@@ -769,13 +795,14 @@ namespace SelmeBex.MG
 			// the background when tapping is on.
 			if(eventsEnabled)
 			{
-				g.FillEllipse(new SolidBrush(backgroundColor),Width-eventsButtonSize-1,Height-eventsButtonSize-1,eventsButtonSize,eventsButtonSize);
+				using(SolidBrush brush = new SolidBrush(backgroundColor))
+				g.FillEllipse(brush,Width-eventsButtonSize-1,Height-eventsButtonSize-1,eventsButtonSize,eventsButtonSize);
 			}
 			else
 			{
-				g.FillEllipse(new SolidBrush(Color.Red),Width-eventsButtonSize-1,Height-eventsButtonSize-1,eventsButtonSize,eventsButtonSize);
+				g.FillEllipse(Brushes.Red,Width-eventsButtonSize-1,Height-eventsButtonSize-1,eventsButtonSize,eventsButtonSize);
 			}
-			g.DrawEllipse(new Pen(Color.Black),Width-eventsButtonSize-1,Height-eventsButtonSize-1,eventsButtonSize,eventsButtonSize);
+			g.DrawEllipse(Pens.Black,Width-eventsButtonSize-1,Height-eventsButtonSize-1,eventsButtonSize,eventsButtonSize);
 
 		}
 		private double getMinValue(double[] array)
@@ -1068,6 +1095,7 @@ namespace SelmeBex.MG
 				}
 				else
 				valuesFontSize = value;
+				valuesFont = new Font("Arial",valuesFontSize,FontStyle.Regular);
 			}
 			get { return valuesFontSize;}
 		}
@@ -1228,7 +1256,7 @@ namespace SelmeBex.MG
 		{
 			CompareBars(dataset,description);
 			int compareBarsCount = compareBars.Count;
-			if(compareBarsCount < compareBarColors.Length)
+			if(compareBarsCount <= compareBarColors.Length)
 			{
 				// The new set is number compareBarsCount, which draws with colour index count-1.
 				// Past the tenth set, the colour argument is ignored.

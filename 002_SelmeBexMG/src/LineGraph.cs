@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Collections;
+using System.Globalization;
 
 namespace SelmeBex.MG
 {
@@ -33,7 +34,7 @@ namespace SelmeBex.MG
 		private int height;							// The height of the control
 		private int graphWidth;						// The width of the Graph
 		private int graphHeight;					// The height of the Graph
-		private int precision = 2;					// The Number of significant digits following decimal point to be displayed 
+		private int precision = 2;					// Characters kept from the decimal point on: 2 shows one digit after it
 		private string xLabel = "XLabel";			// The label to be displayed along x axis
 		private string yLabel = "YLabel";			// The label to be displayed along y axis
 		private string title = "Title";				// The title to be displayed
@@ -220,6 +221,10 @@ namespace SelmeBex.MG
 			// at 0, 48 and 96.
 			int xGridDistance = (int)(this.graphWidth/(double)xGrid);
 			int yGridDistance = xGridDistance;
+			// A zero or negative spacing would never reach the end of the loops below.
+			if (xGridDistance <= 0) {
+				return;
+			}
 
 			// draw the grid
 
@@ -269,9 +274,8 @@ namespace SelmeBex.MG
 			// Check if the xValues and yValues are initialized
 
 			if (xValues == null || yValues == null) {
-				// Painting needs both data arrays. Throwing here means a control shown before
-				// XValues and YValues are set fails on its first paint.
-				throw new IncompatibleDataException(xValues,yValues);
+				// Painting needs both data arrays; until then nothing is drawn.
+				return;
 			}
 
 			// First, draw background
@@ -558,7 +562,7 @@ namespace SelmeBex.MG
 		public Color BackgroundColor {
 			set	{
 				backgroundColor = value;
-				backgroundBrush = new SolidBrush(value);
+				backgroundBrush.Color = value;
 			}
 			get	{
 				return backgroundColor;
@@ -686,7 +690,7 @@ namespace SelmeBex.MG
 		public Color GraphBgColor {
 			set	{
 				graphBgColor = value;
-				graphBgBrush = new SolidBrush(value);
+				graphBgBrush.Color = value;
 			}
 			get	{
 				return graphBgColor;
@@ -1162,12 +1166,13 @@ namespace SelmeBex.MG
             // Adds about 20% headroom above the highest value. For a negative maximum, multiplying
             // by 0.8 moves it closer to zero, which still raises it. For example, 50 gives 60 and
             // -50 gives -40.
+            maxY = baseY;
             if (baseY > 0)
                 maxY = (double)baseY * 1.2;
             else if (baseY < 0)
                 maxY = (double)baseY * 0.8;
-            // The assignment to minY uses only the main line. The compare minimum is then folded
-            // in through baseMinY, but the sign test below still reads the main-line minimum.
+            // minY starts from the main line; the compare minimum is then folded in through
+            // baseMinY, which the sign test below reads.
             minX = getMinValue(xValues);
             minY = getMinValue(yValues);
 
@@ -1182,8 +1187,8 @@ namespace SelmeBex.MG
             }
 
             // Lowers the bottom by about 20%. For example, a minimum of 10 gives 8, and -10 gives
-            // -12. A main-line minimum of exactly 0 leaves minY at 0 even when a compare line goes
-            // lower; the step below then moves the bottom down to a fifth of maxY.
+            // -12. A minimum of exactly 0 is moved down by the step below.
+            minY = baseMinY;
             if (minY > 0)
                 minY = (double)baseMinY * 0.8;
             else if (minY < 0)
@@ -1250,8 +1255,8 @@ namespace SelmeBex.MG
             {
                 if (target >= minY && target <= maxY && targetLinesOn)
                 {
-                    // A new Pen is made for each target line and is not disposed here.
-                    g.DrawLine(new Pen(targetLinesColor), xShift + insets, (int)(height - insets + yShift - (target - minY) / yScalingRatio), xShift + insets + this.graphWidth, (int)(height - insets + yShift - (target - minY) / yScalingRatio));
+                    using (Pen targetPen = new Pen(targetLinesColor))
+                    g.DrawLine(targetPen, xShift + insets, (int)(height - insets + yShift - (target - minY) / yScalingRatio), xShift + insets + this.graphWidth, (int)(height - insets + yShift - (target - minY) / yScalingRatio));
                 }
             }
             #endregion
@@ -1282,7 +1287,7 @@ namespace SelmeBex.MG
                 pen.Color = copy;
                 if (nodesOn)
                 {
-                    nodeBrush = new SolidBrush(compareLineColors[(toggler + 1) % compareLineColors.Length]);
+                    nodeBrush.Color = compareLineColors[(toggler + 1) % compareLineColors.Length];
                     for (int i = 0; i < xDeviceValues.Length; i++)
                     {
                         g.FillEllipse(nodeBrush, (int)xDeviceValues[i] - nodeSize, (int)deviceValuesHolder[i] - nodeSize, 2 * nodeSize, 2 * nodeSize);
@@ -1309,7 +1314,7 @@ namespace SelmeBex.MG
             {
                 // The main nodes are drawn after the compare lines, so they sit on top where lines
                 // overlap.
-                nodeBrush = new SolidBrush(nodeColor);
+                nodeBrush.Color = nodeColor;
                 for (int i = 0; i < xDeviceValues.Length; i++)
                 {
                     g.FillEllipse(nodeBrush, (int)xDeviceValues[i] - nodeSize, (int)yDeviceValues[i] - nodeSize, 2 * nodeSize, 2 * nodeSize);
@@ -1332,15 +1337,15 @@ namespace SelmeBex.MG
             {
                 xholder = drawXbaselineMin * (i) + minX;
                 // This truncates the text and does not round it: the Substring keeps index +
-                // precision characters, which is the point and precision - 1 digits. For example,
-                // with precision 2, "3.14159" becomes "3.1". If the text is shorter, the exception
-                // is swallowed and the full text is kept. The search for "." depends on the
-                // current culture's decimal separator.
-                index = xholder.ToString().IndexOf(".");
+                // precision characters, which is the separator and precision - 1 digits. For
+                // example, with precision 2, "3.14159" becomes "3.1". If the text is shorter, the
+                // exception is swallowed and the full text is kept. The current culture's decimal
+                // separator is looked for, and a text with an exponent is not cut.
+                index = xholder.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
                 xlabelHolder = xholder.ToString();
                 try
                 {
-                    if (index != -1)
+                    if (index != -1 && xlabelHolder.IndexOf("E") == -1)
 
                         xlabelHolder = xlabelHolder.Substring(0, index + precision);
                 }
@@ -1356,11 +1361,11 @@ namespace SelmeBex.MG
                 {
                     if (target >= minY && target <= maxY)
                     {
-                        index = target.ToString().IndexOf(".");
+                        index = target.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
                         xlabelHolder = target.ToString();
                         try
                         {
-                            if (index != -1)
+                            if (index != -1 && xlabelHolder.IndexOf("E") == -1)
 
                                 xlabelHolder = xlabelHolder.Substring(0, index + precision);
                         }
@@ -1378,14 +1383,14 @@ namespace SelmeBex.MG
 
             // Draw labels along y axis
 
-            for (int i = 0; (i * drawYbaselineMin + minY) <= maxY; i++)
+            for (int i = 0; drawYbaselineMin > 0 && (i * drawYbaselineMin + minY) <= maxY; i++)
             {
                 xholder = drawYbaselineMin * (i) + minY;
-                index = xholder.ToString().IndexOf(".");
+                index = xholder.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
                 xlabelHolder = xholder.ToString();
                 try
                 {
-                    if (index != -1)
+                    if (index != -1 && xlabelHolder.IndexOf("E") == -1)
 
                         xlabelHolder = xlabelHolder.Substring(0, index + precision);
                 }
@@ -1411,16 +1416,16 @@ namespace SelmeBex.MG
                 {
                     // selectedLine counts compare lines from 1, so it is offset by 1 to index the
                     // description list.
-                    lineDescription = compareLineDescription.ToArray()[selectedLine - 1].ToString();
+                    lineDescription = Convert.ToString(compareLineDescription.ToArray()[selectedLine - 1]);
                 }
 
                 // Now, take care of the selected value on the x-axis
 
-                index = selectedXValue.ToString().IndexOf(".");
+                index = selectedXValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
                 xlabelHolder = selectedXValue.ToString();
                 try
                 {
-                    if (index != -1)
+                    if (index != -1 && xlabelHolder.IndexOf("E") == -1)
 
                         xlabelHolder = xlabelHolder.Substring(0, index + precision);
                 }
@@ -1428,11 +1433,11 @@ namespace SelmeBex.MG
                 nodeInfo = "(" + xlabelHolder + ",";
 
                 // Now, take care of the selected value on the y axis
-                index = selectedYValue.ToString().IndexOf(".");
+                index = selectedYValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
                 xlabelHolder = selectedYValue.ToString();
                 try
                 {
-                    if (index != -1)
+                    if (index != -1 && xlabelHolder.IndexOf("E") == -1)
 
                         xlabelHolder = xlabelHolder.Substring(0, index + precision);
                 }
@@ -1470,14 +1475,14 @@ namespace SelmeBex.MG
             {
                 // The button is filled with the background color while events are on and with red
                 // while they are off. Its outline is always drawn, so it stays visible.
-                g.FillEllipse(new SolidBrush(this.backgroundColor), base.Width - eventsButtonSize - 1, base.Height - eventsButtonSize - 1, eventsButtonSize, eventsButtonSize);
+                g.FillEllipse(this.backgroundBrush, base.Width - eventsButtonSize - 1, base.Height - eventsButtonSize - 1, eventsButtonSize, eventsButtonSize);
             }
             else
             {
-                g.FillEllipse(new SolidBrush(Color.Red), base.Width - eventsButtonSize - 1, base.Height - eventsButtonSize - 1, eventsButtonSize, eventsButtonSize);
+                g.FillEllipse(Brushes.Red, base.Width - eventsButtonSize - 1, base.Height - eventsButtonSize - 1, eventsButtonSize, eventsButtonSize);
             }
 
-            g.DrawEllipse(new Pen(Color.Black), base.Width - eventsButtonSize - 1, base.Height - eventsButtonSize - 1, eventsButtonSize, eventsButtonSize);
+            g.DrawEllipse(Pens.Black, base.Width - eventsButtonSize - 1, base.Height - eventsButtonSize - 1, eventsButtonSize, eventsButtonSize);
 
         }
         #endregion
@@ -1490,8 +1495,8 @@ namespace SelmeBex.MG
 
         public LineGraph()
         {
-            // width and height take the default control size here. The sized constructors
-            // overwrite them. These cached values, not the live size, drive the layout and Insets.
+            // width and height take the default control size here, and OnResize keeps them at the
+            // live size. These cached values drive the layout and Insets.
             this.InitializeComponent();
             this.width = base.Width;
             this.height = base.Height;
@@ -1569,7 +1574,27 @@ namespace SelmeBex.MG
 		/// 
 		protected override void Dispose( bool disposing )
 		{
+			if( disposing )
+			{
+				pen.Dispose();
+				backgroundBrush.Dispose();
+				nodeBrush.Dispose();
+				graphBgBrush.Dispose();
+				textBrush.Dispose();
+				nodalValuesBrush.Dispose();
+				labelFont.Dispose();
+				titleFont.Dispose();
+				valuesFont.Dispose();
+				nodalValuesFont.Dispose();
+			}
 			base.Dispose( disposing );
+		}
+
+		protected override void OnResize(EventArgs e)
+		{
+			base.OnResize(e);
+			this.width = base.Width;
+			this.height = base.Height;
 		}
 
 		#endregion

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -141,8 +142,8 @@ namespace SelmeBex.MG
 			// This call is required by the Windows.Forms Form Designer.
 			InitializeComponent();
 			
-			// Kept as fields because painting and clipping use these stored sizes, not the live
-			// Width and Height.
+			// Kept as fields for painting and clipping; OnResize keeps them at the live Width and
+			// Height.
 			width = Width;
 			height = Height;
 
@@ -216,6 +217,8 @@ namespace SelmeBex.MG
 				// units, which the scaling ratio absorbs.
 				xValues[i] = xValuesInDateTime[i].Ticks;
 			}
+			if (xValues.Length != yValues.Length)
+				throw new IncompatibleDataException(xValues,yValues);
 		}
 		/// <summary>
 		/// date time format strings. If you do not supply this then G is assumed
@@ -256,7 +259,26 @@ namespace SelmeBex.MG
 		/// </summary>
 		protected override void Dispose( bool disposing )
 		{
+			if (disposing)
+			{
+				pen.Dispose();
+				backgroundBrush.Dispose();
+				nodeBrush.Dispose();
+				graphBgBrush.Dispose();
+				textBrush.Dispose();
+				nodalValuesBrush.Dispose();
+				labelFont.Dispose();
+				titleFont.Dispose();
+				valuesFont.Dispose();
+				nodalValuesFont.Dispose();
+			}
 			base.Dispose( disposing );
+		}
+		protected override void OnResize(EventArgs e)
+		{
+			base.OnResize(e);
+			width = Width;
+			height = Height;
 		}
 		private void InitializeComponent()
 		{
@@ -282,6 +304,9 @@ namespace SelmeBex.MG
 			// Integer pixel step between grid lines. For example, width 300 with insets 30 gives
 			// graphWidth 240, and xGrid 5 gives a step of 48.
 			spacing = (int) ((double) graphWidth/xGrid);
+			// A zero or negative step would never reach the end of the loops below.
+			if (spacing <= 0)
+				return;
 			// Horizontal lines reuse the vertical step, so cells are square. The y value labels in
 			// drawLineGraph use the same step so they line up with these lines.
 			int ygrid = spacing;
@@ -335,7 +360,8 @@ namespace SelmeBex.MG
 				throw new IncompatibleDataException(xValues, yValues);
 
 			//<clipping>
-			g.Clip = new Region(new Rectangle(0,0,width,height));
+			using (Region clip = new Region(new Rectangle(0,0,width,height)))
+			g.Clip = clip;
 			g.FillRectangle(backgroundBrush,0,0,width,height);
 			//<clipping>
 			graphWidth = width - 2*insets;
@@ -480,8 +506,9 @@ namespace SelmeBex.MG
 				overallMaxY = (tempMaxY>overallMaxY)?tempMaxY:overallMaxY;
 			}
 
-			// Pads the top by 20% in the direction away from zero. For example, a max of 50
-			// becomes 60, and a max of -50 becomes -40.
+			// Pads the top of all lines by 20% in the direction away from zero. For example, a
+			// max of 50 becomes 60, and a max of -50 becomes -40.
+			maxY = overallMaxY;
 			if (overallMaxY > 0)
 				maxY = overallMaxY * 1.2;
 			else
@@ -566,7 +593,8 @@ namespace SelmeBex.MG
 				if (d >= minY && d <= maxY)
 				{
 					if(targetLinesOn)
-					g.DrawLine(new Pen(targetLinesColor),
+					using (Pen targetPen = new Pen(targetLinesColor))
+					g.DrawLine(targetPen,
 						xShift + insets,
 						(int)(height - insets+yShift - (d - minY)/yScalingRatio),
 						xShift + insets + graphWidth,
@@ -604,8 +632,8 @@ namespace SelmeBex.MG
 
 				if (nodesOn)
 				{
-					nodeBrush = new SolidBrush(
-						compareLineColors[(count+1)%compareLineColors.Length]);
+					nodeBrush.Color =
+						compareLineColors[(count+1)%compareLineColors.Length];
 					for(int i=0;i<xDeviceValues.Length;i++)
 					{
 						g.FillEllipse(nodeBrush,
@@ -645,7 +673,7 @@ namespace SelmeBex.MG
 				// drawing the nodes
 				if(nodesOn)
 				{
-					nodeBrush = new SolidBrush(nodeColor);
+					nodeBrush.Color = nodeColor;
 					for(int i=0;i<xDeviceValues.Length;i++)
 					{
 						g.FillEllipse(nodeBrush,
@@ -684,15 +712,15 @@ namespace SelmeBex.MG
 				{
 					if (d >= minY && d <= maxY)
 					{
-						int pointPosition = d.ToString().IndexOf(".");
+						int pointPosition = d.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
 						string t = d.ToString();
 						try
 						{
-							if (pointPosition != -1)
+							if (pointPosition != -1 && t.IndexOf("E") == -1)
 							{
-								// Cuts the text right after the point plus precision-1 digits. A
-								// string too short for the cut throws, is caught, and is kept
-								// whole.
+								// Cuts the text right after the separator plus precision-1 digits;
+								// a text with an exponent is not cut. A string too short for the
+								// cut throws, is caught, and is kept whole.
 								t = t.Substring(0,pointPosition+precision);
 							}
 						}
@@ -714,14 +742,14 @@ namespace SelmeBex.MG
 				// line.
 				double deltaY = (double)graphWidth/xGrid;
 				deltaVal = (double) (maxY - minY) * deltaY/graphHeight;
-				for(int i=0;i*deltaVal + minY <= maxY;i++)
+				for(int i=0;deltaVal > 0 && i*deltaVal + minY <= maxY;i++)
 				{
 					currentValue = deltaVal*i + minY;
-					int pointPosition = currentValue.ToString().IndexOf(".");
+					int pointPosition = currentValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
 					string t = currentValue.ToString();
 					try
 					{
-						if (pointPosition != -1)
+						if (pointPosition != -1 && t.IndexOf("E") == -1)
 						{
 							t = t.Substring(0,pointPosition+precision);
 						}
@@ -744,15 +772,15 @@ namespace SelmeBex.MG
 				if (selectedLine == 0)
 					label = mainLineLabel;
 				else
-					label = compareLineDescription.ToArray()[selectedLine-1].ToString();
+					label = Convert.ToString(compareLineDescription.ToArray()[selectedLine-1]);
 
 
 
-				int pointPosition = selectedXValue.ToString().IndexOf(".");
+				int pointPosition = selectedXValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
 				string t = selectedXValue.ToString();
 				try
 				{
-					if (pointPosition != -1)
+					if (pointPosition != -1 && t.IndexOf("E") == -1)
 					{
 						t = t.Substring(0,pointPosition+precision);
 					}
@@ -764,11 +792,11 @@ namespace SelmeBex.MG
 				// replaced below by the y value.
 				string s = "(" + (new DateTime((long)selectedXValue)).ToString(dateTimeFormatStringForNodalValues) + ",";
 			
-				pointPosition = selectedYValue.ToString().IndexOf(".");
+				pointPosition = selectedYValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
 				t = selectedYValue.ToString();
 				try
 				{
-					if (pointPosition != -1)
+					if (pointPosition != -1 && t.IndexOf("E") == -1)
 					{
 						t = t.Substring(0,pointPosition+precision);
 					}
@@ -809,18 +837,18 @@ namespace SelmeBex.MG
 
 			//drawing Events Button
 			if(eventsEnabled)
-				g.FillEllipse(new SolidBrush(this.backgroundColor),
+				g.FillEllipse(this.backgroundBrush,
 					Width -eventsButtonSize - 1,
 					Height - eventsButtonSize - 1,
 					eventsButtonSize,
 					eventsButtonSize);
 			else
-				g.FillEllipse(new SolidBrush(System.Drawing.Color.Red),
+				g.FillEllipse(System.Drawing.Brushes.Red,
 					Width -eventsButtonSize - 1,
 					Height - eventsButtonSize - 1,
 					eventsButtonSize,
 					eventsButtonSize);
-			g.DrawEllipse(new Pen(Color.Black),
+			g.DrawEllipse(Pens.Black,
 				Width -eventsButtonSize - 1,
 				Height - eventsButtonSize - 1,
 				eventsButtonSize,
@@ -1030,7 +1058,7 @@ namespace SelmeBex.MG
 		{
 			set{
 				this.backgroundColor = value;
-				this.backgroundBrush = new SolidBrush(value);
+				this.backgroundBrush.Color = value;
 			}
 			get{return this.backgroundColor;}
 		}
@@ -1109,7 +1137,7 @@ namespace SelmeBex.MG
 		{
 			set{
 				this.graphBgColor = value;
-				this.graphBgBrush = new SolidBrush(value);
+				this.graphBgBrush.Color = value;
 			}
 			get{return this.graphBgColor;}
 		}

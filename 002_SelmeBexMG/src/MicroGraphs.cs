@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.ComponentModel;
+using System.Globalization;
 using System.Windows.Forms;
 namespace SelmeBex.MG {//MG stands for Micro Graphs
 	/// <summary>
@@ -76,7 +77,8 @@ namespace SelmeBex.MG {//MG stands for Micro Graphs
 		private int graphHeight;
 		private double radius=0;
 		private string title="Title";
-		private int precision = 2;
+		// Stored as digits + 1 (see Precision), so 3 shows the default of two digits.
+		private int precision = 3;
 		private int eventsButtonSize = 6;
 		private bool borderOn=true;
 		private bool xAxisOn=true;
@@ -101,8 +103,8 @@ namespace SelmeBex.MG {//MG stands for Micro Graphs
 		public PieGraph() {
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
-			// The width and height fields are set only here and in the sized constructor. Painting
-			// and Insets use these fields, not the live Width and Height.
+			// Painting and Insets use the width and height fields; OnResize keeps them at the live
+			// size.
 			width=Width;
 			height=Height;
 			Paint += new PaintEventHandler(PaintPieGraph);
@@ -144,7 +146,17 @@ namespace SelmeBex.MG {//MG stands for Micro Graphs
 		/// Clean up any resources being used.
 		/// </summary>
 		protected override void Dispose( bool disposing ) {
+			if(disposing){
+				pen.Dispose();
+				labelFont.Dispose();
+				titleFont.Dispose();
+			}
 			base.Dispose(disposing );
+		}
+		protected override void OnResize(EventArgs e) {
+			base.OnResize(e);
+			width=Width;
+			height=Height;
 		}
 		private void InitializeComponent() {
 			
@@ -163,17 +175,18 @@ namespace SelmeBex.MG {//MG stands for Micro Graphs
 				MessageBox.Show("Could not draw the PieGraph","MicroGraphs");
 				return;
 			}
-			// Painting needs both arrays to be set. An unset array raises the data error from
-			// inside the paint handler.
+			// Painting needs both arrays to be set; until then nothing is drawn.
 			if(values==null || labels==null){
-				throw new PieDataException(values,labels);
+				return;
 			}
-			g.FillRectangle(new SolidBrush(backgroundColor),0,0,width,height);
+			using(SolidBrush brush=new SolidBrush(backgroundColor))
+			g.FillRectangle(brush,0,0,width,height);
 			// The graph area is the control size minus insets on both sides. With the default 30
 			// and a width of 200, graphWidth is 140.
 			graphWidth=width-2*insets;
 			graphHeight=height-2*insets;
-			g.FillRectangle(new SolidBrush(graphBgColor),insets+xShift,insets+yShift,graphWidth,graphHeight);
+			using(SolidBrush brush=new SolidBrush(graphBgColor))
+			g.FillRectangle(brush,insets+xShift,insets+yShift,graphWidth,graphHeight);
 			
 			if(borderOn){
 				drawBorder(g,insets+xShift,insets+yShift,graphWidth,graphHeight);
@@ -196,7 +209,8 @@ namespace SelmeBex.MG {//MG stands for Micro Graphs
 				pen.Color=temp;
 			}
 			if(titleOn){
-				g.DrawString(title,titleFont,new SolidBrush(titleColor),insets+xShift+graphWidth/2,yShift+2);
+				using(SolidBrush brush=new SolidBrush(titleColor))
+				g.DrawString(title,titleFont,brush,insets+xShift+graphWidth/2,yShift+2);
 			}
 			drawPieGraph(g);
 			#endregion
@@ -258,6 +272,8 @@ namespace SelmeBex.MG {//MG stands for Micro Graphs
 
 			//angle should be in radians;
 			double temp=(double)(2*Math.PI*1.0/sum(values));
+			// All values 0 give no slices, not NaN angles.
+			if(double.IsInfinity(temp)) temp=0;
 			pieAnglesInRadians= new double[values.Length];
 			pieAnglesInDegrees= new double[values.Length];
 			for(int i=0;i<values.Length;i++){
@@ -269,14 +285,16 @@ namespace SelmeBex.MG {//MG stands for Micro Graphs
 			}
 			// The shade ellipse is offset 4 pixels left and 4 down and is 2 pixels taller. It
 			// shows as an edge below and to the left of the pie.
-			g.FillEllipse(new SolidBrush(pieShade),
+			using(SolidBrush brush=new SolidBrush(pieShade))
+			g.FillEllipse(brush,
 				(int)(xCenter-radius-4),
 				(int)(yCenter-radius+4),
 				(int)(2*radius),
 				(int)(2*radius+2));
 
 			
-			g.FillEllipse(new SolidBrush(pieFillColor),
+			using(SolidBrush brush=new SolidBrush(pieFillColor))
+			g.FillEllipse(brush,
 				(int)(xCenter-radius),
 				(int)(yCenter-radius),
 				(int)(2*radius),
@@ -319,7 +337,8 @@ namespace SelmeBex.MG {//MG stands for Micro Graphs
 					yPos=radius*Math.Sin(index*Math.PI/180);
 
 					// Slice colors repeat every ten slices.
-					g.DrawLine(new Pen(comparePieColors[i%(comparePieColors.Length)]),
+					using(Pen slicePen=new Pen(comparePieColors[i%(comparePieColors.Length)]))
+					g.DrawLine(slicePen,
 						(int)xCenter,
 						(int)yCenter,
 						(int)(xCenter+xPos),
@@ -345,24 +364,24 @@ namespace SelmeBex.MG {//MG stands for Micro Graphs
 				xPos=(radius+10)*Math.Cos(runningTotal);
 				yPos=(radius+10)*Math.Sin(runningTotal);
 				double temp2=values[i]*100/totSum;
-				// Only '.' is looked for. A string without it, such as a whole number, is left
-				// uncut.
-				ind= (temp2.ToString()).IndexOf(".");
+				// Only the culture's decimal separator is looked for. A string without it, such as
+				// a whole number, or with an exponent is left uncut.
+				ind= (temp2.ToString()).IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
 				percentageStr = temp2.ToString();
 				// When the string has fewer digits than requested, Substring throws and the full
 				// string is kept as is.
 				try{
-				if(ind!=-1){
-					// precision already counts the '.' itself (see Precision), so Substring keeps
-					// the integer part plus precision-1 digits. "33.3333" with ind=2 and precision
+				if(ind!=-1 && percentageStr.IndexOf("E")==-1){
+					// precision already counts the separator itself (see Precision), so Substring
+					// keeps the integer part plus precision-1 digits. "33.3333" with ind=2 and precision
 					// 3 gives "33.33"; precision 0 gives "33".
 					percentageStr=percentageStr.Substring(0,ind+precision);
 					}
 				}catch(System.ArgumentOutOfRangeException){}
-				ind= (values[i].ToString()).IndexOf(".");
+				ind= (values[i].ToString()).IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
 				valueStr = (values[i]).ToString();
 				try{
-				if(ind!=-1){
+				if(ind!=-1 && valueStr.IndexOf("E")==-1){
 					valueStr=valueStr.Substring(0,ind+precision);
 					}
 				}catch(System.ArgumentOutOfRangeException){}
@@ -382,22 +401,25 @@ namespace SelmeBex.MG {//MG stands for Micro Graphs
 				// The label name is drawn about three font sizes above the anchor point and the
 				// value text one size above it. Both are shifted left by half the value text's
 				// estimated width.
-				g.DrawString(labels[i],labelFont,new SolidBrush(labelColor),(float)(insets+xShift+graphWidth/2+xPos)-s.Length*labelFont.Size/2,
+				using(SolidBrush brush=new SolidBrush(labelColor))
+				g.DrawString(labels[i],labelFont,brush,(float)(insets+xShift+graphWidth/2+xPos)-s.Length*labelFont.Size/2,
 					(float)(insets+yShift+graphHeight/2+yPos)-labelFont.Size*3);
 
-				g.DrawString(s,labelFont,new SolidBrush(labelColor),(float)(insets+xShift+graphWidth/2+xPos)-s.Length*labelFont.Size/2,
+				using(SolidBrush brush=new SolidBrush(labelColor))
+				g.DrawString(s,labelFont,brush,(float)(insets+xShift+graphWidth/2+xPos)-s.Length*labelFont.Size/2,
 					(float)(insets+yShift+graphHeight/2+yPos)-labelFont.Size);
 			}
 			// The button is drawn in the background color while events are enabled and in red
 			// while they are disabled.
 			if(eventsEnabled==true){
-				g.FillEllipse(new SolidBrush(backgroundColor),Width-eventsButtonSize-1,Height-eventsButtonSize-1,eventsButtonSize,eventsButtonSize);
+				using(SolidBrush brush=new SolidBrush(backgroundColor))
+				g.FillEllipse(brush,Width-eventsButtonSize-1,Height-eventsButtonSize-1,eventsButtonSize,eventsButtonSize);
 			}
 			else{
-				g.FillEllipse(new SolidBrush(Color.Red),Width-eventsButtonSize-1,Height-eventsButtonSize-1,eventsButtonSize,eventsButtonSize);
+				g.FillEllipse(Brushes.Red,Width-eventsButtonSize-1,Height-eventsButtonSize-1,eventsButtonSize,eventsButtonSize);
 			}
 			
-			g.DrawEllipse(new Pen(Color.Black),Width-eventsButtonSize-1,Height-eventsButtonSize-1,eventsButtonSize,eventsButtonSize);
+			g.DrawEllipse(Pens.Black,Width-eventsButtonSize-1,Height-eventsButtonSize-1,eventsButtonSize,eventsButtonSize);
 			
 		}
 		private double sum(double[] array){
@@ -531,9 +553,10 @@ namespace SelmeBex.MG {//MG stands for Micro Graphs
 		/// after the decimal point are shown.
 		/// </summary>
 		public int Precision{
-			get {return precision; }
-			// Stores value+1 so that it can be added directly to the index of the '.' when cutting
-			// label text. 0 is kept as 0, and negative values are ignored.
+			get {return precision>0 ? precision-1 : 0; }
+			// Stores value+1 so that it can be added directly to the index of the decimal separator
+			// when cutting label text; the getter gives the digits back. 0 is kept as 0, and
+			// negative values are ignored.
 			set {if (value==0) precision=0;else if(value>0) precision=value+1; }
 		}
 		/// <summary>
@@ -554,12 +577,13 @@ namespace SelmeBex.MG {//MG stands for Micro Graphs
 		/// <summary>
 		/// Assigns data values to the Pies in the graph
 		/// Ensure that the amounts are Not negative
+		/// Set to null to clear it, so that Labels can take a new length
 		/// </summary>
 		public double[] Data{
 			get {return values; }
 			set {
-				// While Labels is unset, only Data's own rules are checked: not null, not empty,
-				// no negative value. Once Labels is set, the length of Data must also match it.
+				// null clears Data. While Labels is unset, only Data's own rules are checked: not
+				// empty, no negative value. Once Labels is set, the length of Data must also match it.
 				if(labels==null){
 					if(value!=null){
 						if(value.Length==0) throw new PieDataException(value,labels);
@@ -571,11 +595,13 @@ namespace SelmeBex.MG {//MG stands for Micro Graphs
 						return;
 					}
 					else{
-						throw new PieDataException(value,labels);
+						values = null;
+						return;
 					}
 				}
 				if(value==null){
-					throw new PieDataException(value,labels);
+					values = null;
+					return;
 				}
 
 				if(value.Length==0) {
@@ -595,12 +621,13 @@ namespace SelmeBex.MG {//MG stands for Micro Graphs
 		/// <summary>
 		/// Assigns Text/Labels for Pies in the graph.
 		/// Labels must be the same and Non-zero in length
+		/// Set to null to clear it, so that Data can take a new length
 		/// </summary>
 		public string[] Labels{
 			get {return labels; }
 			set {
-				// While Data is unset, Labels only has to be non-null and non-empty. Otherwise its
-				// length must equal the length of Data.
+				// null clears Labels. While Data is unset, Labels only has to be non-empty.
+				// Otherwise its length must equal the length of Data.
 				if(values==null){
 					if(value!=null){
 						if(value.Length==0) throw new PieDataException(values,value);						
@@ -608,11 +635,13 @@ namespace SelmeBex.MG {//MG stands for Micro Graphs
 						return;
 					}
 					else{
-						throw new PieDataException(values,value);
+						labels = null;
+						return;
 					}
 				}
 				if(value==null){
-					throw new PieDataException(values,value);
+					labels = null;
+					return;
 				}
 
 				if(value.Length==0) {
