@@ -155,8 +155,6 @@ namespace SelmeBex.MG
 			insets = 30;
 			xShift = 0;
 			yShift = 0;
-			width = width;
-			height = height;
 
 			pen = new Pen(Color.Black);
 			labelFont = new Font("Arial",labelsFontSize,FontStyle.Regular);
@@ -248,7 +246,7 @@ namespace SelmeBex.MG
 		private void drawGrid(Graphics g)
 		{
 			// division width...
-			int divisionWidth = (int)(graphHeight/yGrid);
+			int divisionWidth = graphHeight/yGrid;
 			int divisionHeight = divisionWidth;
 			// A zero spacing would make both loops below run forever, since i*0 never reaches the
 			// limit.
@@ -422,13 +420,11 @@ namespace SelmeBex.MG
 			// An empty array throws IndexOutOfRangeException here. The setters only reject empty
 			// arrays when the other series is already set.
 			double maxValue = array[0];
-			double currValue;
 			foreach(double yVal in array)
 			{
-				currValue = yVal;
-				if(currValue > maxValue)
+				if(yVal > maxValue)
 				{
-					maxValue = currValue;
+					maxValue = yVal;
 				}
 			}
 			return maxValue;
@@ -447,7 +443,6 @@ namespace SelmeBex.MG
 			// check for the scaling of the Y Axis....
 			foreach(double[] dataSet in compareBars)
 			{
-				getMaxValue(dataSet);
 				max = getMaxValue(dataSet) > max? getMaxValue(dataSet):max;
 			}
 			// Adds headroom above the tallest bar of all sets. Example: a max of 50 gives maxY 60,
@@ -471,7 +466,6 @@ namespace SelmeBex.MG
 			// check for the scaling of the Y Axis....
 			foreach(double[] dataSet in compareBars)
 			{
-				getMinValue(dataSet);
 				min = getMinValue(dataSet) < min? getMinValue(dataSet):min;
 			}
 			// The sign test and the value scaled are both the minimum across all sets, as for the
@@ -628,7 +622,7 @@ namespace SelmeBex.MG
 			// print y values ...
 			double yValue;
 			double yDivisionUnit = ((double)graphHeight)/yGrid;
-			double howMuchYShouldBeDecr = ((double)maxY - minY)/yGrid;
+			double howMuchYShouldBeDecr = (maxY - minY)/yGrid;
 			int num;
 			string stringToDisplay;
 			int i2;
@@ -731,8 +725,6 @@ namespace SelmeBex.MG
 				string xValue;
 				string yValue2;
 		
-				xValue ="";
-				yValue2 ="";
 				num = selectedXValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
 				xValue = selectedXValue.ToString();
 				try
@@ -763,22 +755,20 @@ namespace SelmeBex.MG
 				if(showLabelForTheSelectedBar)
 				{
 					g.DrawString(mainLabel,
-						nodalValuesFont,nodalValuesBrush,(float)selectedBarXLocation,(float)selectedBarYLocation-(float)valuesFont.Size*5);
+						nodalValuesFont,nodalValuesBrush,(float)selectedBarXLocation,(float)selectedBarYLocation-valuesFont.Size*5);
 				}
 					
 				if(showYValueOnlyForTheSelectedBar)
 				{
-					string someString = yValue2;
-					
-					g.DrawString("" + someString,
-						nodalValuesFont,nodalValuesBrush,(float)selectedBarXLocation,(float)selectedBarYLocation-(float)valuesFont.Size*3);
+					g.DrawString(yValue2,
+						nodalValuesFont,nodalValuesBrush,(float)selectedBarXLocation,(float)selectedBarYLocation-valuesFont.Size*3);
 						
 				}
 				else
 				{
 					string someString = "(" + xValue + "," + yValue2 + ")";
-					g.DrawString("" + someString,
-						nodalValuesFont,nodalValuesBrush,(float)selectedBarXLocation,(float)selectedBarYLocation-(float)valuesFont.Size*3);
+					g.DrawString(someString,
+						nodalValuesFont,nodalValuesBrush,(float)selectedBarXLocation,(float)selectedBarYLocation-valuesFont.Size*3);
 				}
 
 				if(showDropLineForTheSelectedBar)
@@ -808,13 +798,11 @@ namespace SelmeBex.MG
 		private double getMinValue(double[] array)
 		{
 			double minValue = array[0];
-			double currValue;
 			foreach(double yVal in array)
 			{
-				currValue = yVal;
-				if(currValue < minValue)
+				if(yVal < minValue)
 				{
-					minValue = currValue;
+					minValue = yVal;
 				}
 			}
 			return minValue;

@@ -183,11 +183,9 @@ namespace SelmeBex.MG
 
 		private double getMaxValue(double[] array) {
 			double max = array[0];
-			double current;
 			foreach(double d in array) {	
-				current = d;
-				if (max < current) 
-					max = current;
+				if (max < d) 
+					max = d;
 			}
 			return max;
 		}
@@ -361,11 +359,9 @@ namespace SelmeBex.MG
 				 
 		private double getMinValue(double[] array) {
 			double min = array[0];
-			double current;
 			foreach(double d in array) {	
-				current = d;
-				if (min >current) 
-					min = current;
+				if (min >d) 
+					min = d;
 			}
 			return min;
 		}
@@ -1153,13 +1149,13 @@ namespace SelmeBex.MG
             // maxY covers the main line and every compare line, so all the lines share one y
             // scale.
             double maxY = getMaxValue(yValues);
-            double baseY = (double)maxY;
+            double baseY = maxY;
             foreach (double[] compareLine in compareLines)
             {
                 double cmaxY = getMaxValue(compareLine);
                 if (cmaxY > baseY)
                 {
-                    baseY = (double)cmaxY;
+                    baseY = cmaxY;
                 }
             }
 
@@ -1168,21 +1164,21 @@ namespace SelmeBex.MG
             // -50 gives -40.
             maxY = baseY;
             if (baseY > 0)
-                maxY = (double)baseY * 1.2;
+                maxY = baseY * 1.2;
             else if (baseY < 0)
-                maxY = (double)baseY * 0.8;
+                maxY = baseY * 0.8;
             // minY starts from the main line; the compare minimum is then folded in through
             // baseMinY, which the sign test below reads.
             minX = getMinValue(xValues);
             minY = getMinValue(yValues);
 
-            double baseMinY = (double)minY;
+            double baseMinY = minY;
             foreach (double[] compareLine in compareLines)
             {
                 double cminY = getMinValue(compareLine);
                 if (cminY < baseMinY)
                 {
-                    baseMinY = (double)cminY;
+                    baseMinY = cminY;
                 }
             }
 
@@ -1190,9 +1186,9 @@ namespace SelmeBex.MG
             // -12. A minimum of exactly 0 is moved down by the step below.
             minY = baseMinY;
             if (minY > 0)
-                minY = (double)baseMinY * 0.8;
+                minY = baseMinY * 0.8;
             else if (minY < 0)
-                minY = (double)baseMinY * 1.2;
+                minY = baseMinY * 1.2;
 
 
             // A zero bound gets a margin of a fifth of the span. For example, with minY 0 and maxY
@@ -1227,8 +1223,8 @@ namespace SelmeBex.MG
                 }
             }
             // calculate the scaling ratio of device with that of data
-            xScalingRatio = (double)(maxX - minX) / (this.graphWidth);
-            yScalingRatio = (double)(maxY - minY) / (this.graphHeight);
+            xScalingRatio = (maxX - minX) / (this.graphWidth);
+            yScalingRatio = (maxY - minY) / (this.graphHeight);
             
             // xDeviceValues and yDeviceValues is the version of xValues and yValues
             // that are actually drawn on the device.
@@ -1331,7 +1327,7 @@ namespace SelmeBex.MG
             // vertical grid lines from drawGrid. The loop uses <= maxX, so a label is also drawn
             // at maxX, at the right edge, when floating point lands exactly on it.
             double xlabelScale = (double)graphWidth / xGrid;
-            double drawXbaselineMin = (double)((maxX - minX) / xGrid);
+            double drawXbaselineMin = (maxX - minX) / xGrid;
 
             for (int i = 0; (i * drawXbaselineMin + minX) <= maxX; i++)
             {
@@ -1372,14 +1368,14 @@ namespace SelmeBex.MG
                         catch (ArgumentOutOfRangeException) { }
                         // Target values are written just right of the graph, at the height of
                         // their line.
-                        g.DrawString(xlabelHolder, valuesFont, textBrush, (float)(this.insets + this.xShift + this.graphWidth + 2), (float)(int)(height - insets + yShift - (target - minY) / yScalingRatio));
+                        g.DrawString(xlabelHolder, valuesFont, textBrush, (float)(this.insets + this.xShift + this.graphWidth + 2), (int)(height - insets + yShift - (target - minY) / yScalingRatio));
                     }
                 }
             }
 
             // The y label step is the data amount covered by one grid spacing, xlabelScale pixels,
             // so the y labels line up with the square horizontal grid rows.
-            double drawYbaselineMin = (double)(maxY - minY) * xlabelScale / this.graphHeight;
+            double drawYbaselineMin = (maxY - minY) * xlabelScale / this.graphHeight;
 
             // Draw labels along y axis
 
@@ -1448,10 +1444,10 @@ namespace SelmeBex.MG
                 {
                     // The line description and the values are placed above the node, using
                     // multiples of the label font size so the two texts do not overlap.
-                    g.DrawString(lineDescription, nodalValuesFont, nodalValuesBrush, (int)selectedXDeviceValue, (int)selectedYDeviceValue - labelFont.Size * 5);
+                    g.DrawString(lineDescription, nodalValuesFont, nodalValuesBrush, selectedXDeviceValue, selectedYDeviceValue - labelFont.Size * 5);
                 }
 
-                g.DrawString(nodeInfo, nodalValuesFont, nodalValuesBrush, (int)selectedXDeviceValue, (int)selectedYDeviceValue - labelFont.Size * 3);
+                g.DrawString(nodeInfo, nodalValuesFont, nodalValuesBrush, selectedXDeviceValue, selectedYDeviceValue - labelFont.Size * 3);
 
                 Color saveColor = pen.Color;
                 pen.Color = dropLinesColor;
@@ -1459,11 +1455,11 @@ namespace SelmeBex.MG
                 {
                     // The x drop line runs from the node down to the bottom edge of the graph, and
                     // the y drop line runs left to the y axis.
-                    g.DrawLine(pen, (int)selectedXDeviceValue, (int)selectedYDeviceValue, (int)selectedXDeviceValue, this.insets + yShift + this.graphHeight);
+                    g.DrawLine(pen, selectedXDeviceValue, selectedYDeviceValue, selectedXDeviceValue, this.insets + yShift + this.graphHeight);
                 }
                 if (showYDropLineForTheSelectedNode)
                 {
-                    g.DrawLine(pen, (int)selectedXDeviceValue, (int)selectedYDeviceValue, this.insets + xShift, (int)selectedYDeviceValue);
+                    g.DrawLine(pen, selectedXDeviceValue, selectedYDeviceValue, this.insets + xShift, selectedYDeviceValue);
                 }
 
                 pen.Color = saveColor;

@@ -691,13 +691,12 @@ namespace SelmeBex.MG
 				// One label slot per grid step. Only even-numbered slots get text, so neighbouring
 				// dates do not overlap.
 				double deltaX = (double)graphWidth/xGrid;
-				double deltaVal = (double)(maxX - minX)/xGrid;
+				double deltaVal = (maxX - minX)/xGrid;
 				for(int i=0;i*deltaVal + minX <= maxX;i++)
 				{
 					currentValue = deltaVal*i + minX;
-					string t = currentValue.ToString();
 					//<ticks convertion>
-					t = (new DateTime((long)currentValue)).ToString(dateTimeFormatStringForxValues);
+					string t = (new DateTime((long)currentValue)).ToString(dateTimeFormatStringForxValues);
 					//</ticks>
 					if(i % 2 == 0)
 						g.DrawString(t,valuesFont,textBrush,
@@ -724,7 +723,7 @@ namespace SelmeBex.MG
 								t = t.Substring(0,pointPosition+precision);
 							}
 						}
-						catch(ArgumentOutOfRangeException aoorex)
+						catch(ArgumentOutOfRangeException)
 						{
 						}
 						g.DrawString(t,valuesFont,textBrush,
@@ -741,7 +740,7 @@ namespace SelmeBex.MG
 				// width. deltaVal turns that step into data units so each label sits on a grid
 				// line.
 				double deltaY = (double)graphWidth/xGrid;
-				deltaVal = (double) (maxY - minY) * deltaY/graphHeight;
+				deltaVal = (maxY - minY) * deltaY/graphHeight;
 				for(int i=0;deltaVal > 0 && i*deltaVal + minY <= maxY;i++)
 				{
 					currentValue = deltaVal*i + minY;
@@ -754,7 +753,7 @@ namespace SelmeBex.MG
 							t = t.Substring(0,pointPosition+precision);
 						}
 					}
-					catch(ArgumentOutOfRangeException aoorex)
+					catch(ArgumentOutOfRangeException)
 					{
 					}
 					g.DrawString(t,valuesFont,textBrush,
@@ -785,7 +784,7 @@ namespace SelmeBex.MG
 						t = t.Substring(0,pointPosition+precision);
 					}
 				}
-				catch(ArgumentOutOfRangeException aoorex)
+				catch(ArgumentOutOfRangeException)
 				{
 				}
 				// Only the date form of the x value is shown. The trimmed numeric text t is
@@ -801,7 +800,7 @@ namespace SelmeBex.MG
 						t = t.Substring(0,pointPosition+precision);
 					}
 				}
-				catch(ArgumentOutOfRangeException aoorex)
+				catch(ArgumentOutOfRangeException)
 				{
 				}
 				s = s + t + ")";

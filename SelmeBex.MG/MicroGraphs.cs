@@ -112,8 +112,6 @@ namespace SelmeBex.MG {//MG stands for Micro Graphs
 			insets=30;
 			xShift=0;
 			yShift=0;
-			this.width=width;
-			this.height=height;
 			pen=new Pen(Color.Black);
 			labelFont=new Font("Arial",8,FontStyle.Bold);
 			titleFont=new Font("Arial",12,FontStyle.Bold);
@@ -271,7 +269,7 @@ namespace SelmeBex.MG {//MG stands for Micro Graphs
 			double yCenter=insets+yShift+graphHeight/2;
 
 			//angle should be in radians;
-			double temp=(double)(2*Math.PI*1.0/sum(values));
+			double temp=2*Math.PI/sum(values);
 			// All values 0 give no slices, not NaN angles.
 			if(double.IsInfinity(temp)) temp=0;
 			pieAnglesInRadians= new double[values.Length];
@@ -424,10 +422,8 @@ namespace SelmeBex.MG {//MG stands for Micro Graphs
 		}
 		private double sum(double[] array){
 			double sum=0;
-			double temp;
 			foreach(double d in array){
-				temp=(double)d;
-				sum+=temp;
+				sum+=d;
 			}
 			return sum;
 		}
@@ -452,8 +448,8 @@ namespace SelmeBex.MG {//MG stands for Micro Graphs
 			if(eventsEnabled==false) return;
 			if(ex>insets+xShift && ex<insets+xShift +graphWidth){
 				double r, theta;
-				double tmp1=(double)(ex-(insets+xShift + graphWidth/2));
-				double tmp2=(double)(ey-(insets+yShift + graphHeight/2));
+				double tmp1=ex-(insets+xShift + graphWidth/2);
+				double tmp2=ey-(insets+yShift + graphHeight/2);
 				r=Math.Sqrt(tmp1*tmp1+tmp2*tmp2);
 				//distance from the center of the graph
 				if(r<radius){
