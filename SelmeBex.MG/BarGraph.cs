@@ -622,7 +622,7 @@ namespace SelmeBex.MG
 			// print y values ...
 			double yValue;
 			double yDivisionUnit = ((double)graphHeight)/yGrid;
-			double howMuchYShouldBeDecr = (maxY - minY)/yGrid;
+			double yLabelStep = (maxY - minY)/yGrid;
 			int num;
 			string stringToDisplay;
 			int i2;
@@ -630,9 +630,9 @@ namespace SelmeBex.MG
 			{
 				// Tick labels run from minY in steps of range/yGrid and stop once a step passes
 				// maxY.
-				for(i2 = 0;i2*howMuchYShouldBeDecr+minY<= maxY;i2++)
+				for(i2 = 0;i2*yLabelStep+minY<= maxY;i2++)
 				{	
-					yValue = (howMuchYShouldBeDecr)*i2 + minY;
+					yValue = (yLabelStep)*i2 + minY;
 					num = yValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
 					stringToDisplay = yValue.ToString();
 					try
@@ -766,8 +766,8 @@ namespace SelmeBex.MG
 				}
 				else
 				{
-					string someString = "(" + xValue + "," + yValue2 + ")";
-					g.DrawString(someString,
+					string nodeInfo = "(" + xValue + "," + yValue2 + ")";
+					g.DrawString(nodeInfo,
 						nodalValuesFont,nodalValuesBrush,(float)selectedBarXLocation,(float)selectedBarYLocation-valuesFont.Size*3);
 				}
 
@@ -962,10 +962,10 @@ namespace SelmeBex.MG
 
 					// if it has not returned yet means that this point doesnot
 					// lie on the first bar array....now check for other arrays also ...
-					int ccb = 0;
+					int currCompareBar = 0;
 					foreach(double[] yValuesTemp in compareBars)
 					{
-						++ccb;
+						++currCompareBar;
 						for(int j =0;j<xDeviceValues.Length;j++)
 						{
 							yDeviceValues[j] = (yValuesTemp[j] - minY)/(yScalingRatio);
@@ -979,30 +979,30 @@ namespace SelmeBex.MG
 						{
 							x1 = (int)xDeviceValues[j];
 							y1 = (int)yDeviceValues[j];
-							// Hit test against compare set ccb, shifted ccb bar widths right as in
-							// drawing.
-							if(x > (x1 +(ccb)*barWidth) && x < (x1+(ccb+1)*barWidth) && y > y1 && y<(height-insets+yShift))
+							// Hit test against compare set currCompareBar, shifted currCompareBar bar widths
+							// right as in drawing.
+							if(x > (x1 +(currCompareBar)*barWidth) && x < (x1+(currCompareBar+1)*barWidth) && y > y1 && y<(height-insets+yShift))
 							{
 								// get the value out of it..
 								//turn off if it is on already..
-								if((j != selectedBar) || (selectedCompareBar != ccb))
+								if((j != selectedBar) || (selectedCompareBar != currCompareBar))
 								{
 									showBarValue = true;
 									selectedBar = j;
-									selectedCompareBar = ccb;
+									selectedCompareBar = currCompareBar;
 									selectedXValue = xValues[j];
 									selectedYValue = yValuesTemp[j];
-									selectedBarXLocation = x1 + ccb*barWidth;
+									selectedBarXLocation = x1 + currCompareBar*barWidth;
 									selectedBarYLocation = y1;
 								}
 								else
 								{
 									showBarValue= !showBarValue;
 									selectedBar = j;
-									selectedCompareBar = ccb;
+									selectedCompareBar = currCompareBar;
 									selectedXValue = xValues[j];
 									selectedYValue = yValuesTemp[j];
-									selectedBarXLocation = x1 + ccb*barWidth;
+									selectedBarXLocation = x1 + currCompareBar*barWidth;
 									selectedBarYLocation = y1;
 								}
 								Refresh();

@@ -1257,18 +1257,18 @@ namespace SelmeBex.MG
             }
             #endregion
             // Now connect the values of each compare line and of the main line
-            int toggler = 0;
+            int lineCount = 0;
             // One buffer is reused for every compare line. It has the same length as xValues,
             // which CompareLines enforces.
             double[] deviceValuesHolder = new double[this.xDeviceValues.Length];
             foreach (double[] compareLine in compareLines)
             {
-                toggler++;
+                lineCount++;
                 Color copy = pen.Color;
-                // toggler starts at 1, so the first compare line uses compareLineColors[1]. The
+                // lineCount starts at 1, so the first compare line uses compareLineColors[1]. The
                 // nodes use the next color over, so a line and its nodes differ in color. After
                 // ten lines the colors repeat.
-                pen.Color = compareLineColors[toggler % compareLineColors.Length];
+                pen.Color = compareLineColors[lineCount % compareLineColors.Length];
                 // Point 0 is mapped before the loop, so each pass of the loop can draw a segment
                 // from point i - 1.
                 deviceValuesHolder[0] = (compareLine[0] - minY) / yScalingRatio;
@@ -1283,7 +1283,7 @@ namespace SelmeBex.MG
                 pen.Color = copy;
                 if (nodesOn)
                 {
-                    nodeBrush.Color = compareLineColors[(toggler + 1) % compareLineColors.Length];
+                    nodeBrush.Color = compareLineColors[(lineCount + 1) % compareLineColors.Length];
                     for (int i = 0; i < xDeviceValues.Length; i++)
                     {
                         g.FillEllipse(nodeBrush, (int)xDeviceValues[i] - nodeSize, (int)deviceValuesHolder[i] - nodeSize, 2 * nodeSize, 2 * nodeSize);
@@ -1319,34 +1319,34 @@ namespace SelmeBex.MG
 
             // Draw labels along x axis
 
-            double xholder;
+            double labelValue;
             int index;
-            string xlabelHolder;
+            string labelText;
 
             // The x labels are spaced a fifth of the graph apart for xGrid 5, matching the
             // vertical grid lines from drawGrid. The loop uses <= maxX, so a label is also drawn
             // at maxX, at the right edge, when floating point lands exactly on it.
-            double xlabelScale = (double)graphWidth / xGrid;
-            double drawXbaselineMin = (maxX - minX) / xGrid;
+            double labelSpacing = (double)graphWidth / xGrid;
+            double xLabelStep = (maxX - minX) / xGrid;
 
-            for (int i = 0; (i * drawXbaselineMin + minX) <= maxX; i++)
+            for (int i = 0; (i * xLabelStep + minX) <= maxX; i++)
             {
-                xholder = drawXbaselineMin * (i) + minX;
+                labelValue = xLabelStep * (i) + minX;
                 // This truncates the text and does not round it: the Substring keeps index +
                 // precision characters, which is the separator and precision - 1 digits. For
                 // example, with precision 2, "3.14159" becomes "3.1". If the text is shorter, the
                 // exception is swallowed and the full text is kept. The current culture's decimal
                 // separator is looked for, and a text with an exponent is not cut.
-                index = xholder.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
-                xlabelHolder = xholder.ToString();
+                index = labelValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
+                labelText = labelValue.ToString();
                 try
                 {
-                    if (index != -1 && xlabelHolder.IndexOf("E") == -1)
+                    if (index != -1 && labelText.IndexOf("E") == -1)
 
-                        xlabelHolder = xlabelHolder.Substring(0, index + precision);
+                        labelText = labelText.Substring(0, index + precision);
                 }
                 catch (ArgumentOutOfRangeException) { }
-                g.DrawString(xlabelHolder, valuesFont, textBrush, (float)xlabelScale * i + xShift + insets, (float)insets + graphHeight + yShift);
+                g.DrawString(labelText, valuesFont, textBrush, (float)labelSpacing * i + xShift + insets, (float)insets + graphHeight + yShift);
             }
 
             // Draw the values of the target lines
@@ -1358,42 +1358,42 @@ namespace SelmeBex.MG
                     if (target >= minY && target <= maxY)
                     {
                         index = target.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
-                        xlabelHolder = target.ToString();
+                        labelText = target.ToString();
                         try
                         {
-                            if (index != -1 && xlabelHolder.IndexOf("E") == -1)
+                            if (index != -1 && labelText.IndexOf("E") == -1)
 
-                                xlabelHolder = xlabelHolder.Substring(0, index + precision);
+                                labelText = labelText.Substring(0, index + precision);
                         }
                         catch (ArgumentOutOfRangeException) { }
                         // Target values are written just right of the graph, at the height of
                         // their line.
-                        g.DrawString(xlabelHolder, valuesFont, textBrush, (float)(this.insets + this.xShift + this.graphWidth + 2), (int)(height - insets + yShift - (target - minY) / yScalingRatio));
+                        g.DrawString(labelText, valuesFont, textBrush, (float)(this.insets + this.xShift + this.graphWidth + 2), (int)(height - insets + yShift - (target - minY) / yScalingRatio));
                     }
                 }
             }
 
-            // The y label step is the data amount covered by one grid spacing, xlabelScale pixels,
-            // so the y labels line up with the square horizontal grid rows.
-            double drawYbaselineMin = (maxY - minY) * xlabelScale / this.graphHeight;
+            // The y label step is the data amount covered by one grid spacing, labelSpacing
+            // pixels, so the y labels line up with the square horizontal grid rows.
+            double yLabelStep = (maxY - minY) * labelSpacing / this.graphHeight;
 
             // Draw labels along y axis
 
-            for (int i = 0; drawYbaselineMin > 0 && (i * drawYbaselineMin + minY) <= maxY; i++)
+            for (int i = 0; yLabelStep > 0 && (i * yLabelStep + minY) <= maxY; i++)
             {
-                xholder = drawYbaselineMin * (i) + minY;
-                index = xholder.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
-                xlabelHolder = xholder.ToString();
+                labelValue = yLabelStep * (i) + minY;
+                index = labelValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
+                labelText = labelValue.ToString();
                 try
                 {
-                    if (index != -1 && xlabelHolder.IndexOf("E") == -1)
+                    if (index != -1 && labelText.IndexOf("E") == -1)
 
-                        xlabelHolder = xlabelHolder.Substring(0, index + precision);
+                        labelText = labelText.Substring(0, index + precision);
                 }
                 catch (ArgumentOutOfRangeException) { }
                 // The label is moved left by about three quarters of the font size per character,
                 // so it ends near the y axis.
-                g.DrawString(xlabelHolder, valuesFont, textBrush, (float)(this.insets + this.xShift) - xlabelHolder.Length * this.valuesFont.Size * 3 / 4 , (this.height - insets + yShift) - (float)xlabelScale * i - this.valuesFont.Size);
+                g.DrawString(labelText, valuesFont, textBrush, (float)(this.insets + this.xShift) - labelText.Length * this.valuesFont.Size * 3 / 4 , (this.height - insets + yShift) - (float)labelSpacing * i - this.valuesFont.Size);
             }
 
 
@@ -1418,27 +1418,27 @@ namespace SelmeBex.MG
                 // Now, take care of the selected value on the x-axis
 
                 index = selectedXValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
-                xlabelHolder = selectedXValue.ToString();
+                labelText = selectedXValue.ToString();
                 try
                 {
-                    if (index != -1 && xlabelHolder.IndexOf("E") == -1)
+                    if (index != -1 && labelText.IndexOf("E") == -1)
 
-                        xlabelHolder = xlabelHolder.Substring(0, index + precision);
+                        labelText = labelText.Substring(0, index + precision);
                 }
                 catch (ArgumentOutOfRangeException) { }
-                nodeInfo = "(" + xlabelHolder + ",";
+                nodeInfo = "(" + labelText + ",";
 
                 // Now, take care of the selected value on the y axis
                 index = selectedYValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
-                xlabelHolder = selectedYValue.ToString();
+                labelText = selectedYValue.ToString();
                 try
                 {
-                    if (index != -1 && xlabelHolder.IndexOf("E") == -1)
+                    if (index != -1 && labelText.IndexOf("E") == -1)
 
-                        xlabelHolder = xlabelHolder.Substring(0, index + precision);
+                        labelText = labelText.Substring(0, index + precision);
                 }
                 catch (ArgumentOutOfRangeException) { }
-                nodeInfo = nodeInfo + xlabelHolder + ")";
+                nodeInfo = nodeInfo + labelText + ")";
 
                 if (showLabelForTheSelectedLine)
                 {

@@ -611,22 +611,22 @@ namespace SelmeBex.MG
 				// Compared lines use their own colour. Their node colour, set below, is the next
 				// entry, so nodes stand apart from their line.
 				pen.Color = compareLineColors[count%compareLineColors.Length];
-				double[] tmp  = new double[xDeviceValues.Length];
+				double[] deviceValuesHolder  = new double[xDeviceValues.Length];
 				// Compared lines have no x values of their own. They reuse the main line's x pixel
 				// positions, which is why CompareLines requires the same length.
-				tmp[0] = (d[0] - minY)/yScalingRatio;
-				tmp[0] = height - tmp[0] - insets+yShift;
+				deviceValuesHolder[0] = (d[0] - minY)/yScalingRatio;
+				deviceValuesHolder[0] = height - deviceValuesHolder[0] - insets+yShift;
 				for(int i=1;i<xDeviceValues.Length;i++)
 				{
-					tmp[i] = d[i];
-					tmp[i] = (tmp[i] - minY)/yScalingRatio;
+					deviceValuesHolder[i] = d[i];
+					deviceValuesHolder[i] = (deviceValuesHolder[i] - minY)/yScalingRatio;
 
 					//shift these values bu the insets so that they are drawn on the
 					// right spot
-					tmp[i] = height - tmp[i] - insets+yShift;
+					deviceValuesHolder[i] = height - deviceValuesHolder[i] - insets+yShift;
 					g.DrawLine(pen,
-						(int)xDeviceValues[i-1],(int)tmp[i-1],
-						(int)xDeviceValues[i],(int)tmp[i]);
+						(int)xDeviceValues[i-1],(int)deviceValuesHolder[i-1],
+						(int)xDeviceValues[i],(int)deviceValuesHolder[i]);
 				}
 				pen.Color = prevColor;
 
@@ -638,7 +638,7 @@ namespace SelmeBex.MG
 					{
 						g.FillEllipse(nodeBrush,
 							(int)xDeviceValues[i]-nodeSize,
-							(int)tmp[i] - nodeSize,
+							(int)deviceValuesHolder[i] - nodeSize,
 							2*nodeSize,
 							2*nodeSize);
 					}

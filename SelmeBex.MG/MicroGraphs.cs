@@ -269,15 +269,15 @@ namespace SelmeBex.MG {//MG stands for Micro Graphs
 			double yCenter=insets+yShift+graphHeight/2;
 
 			//angle should be in radians;
-			double temp=2*Math.PI/sum(values);
+			double radiansPerUnit=2*Math.PI/sum(values);
 			// All values 0 give no slices, not NaN angles.
-			if(double.IsInfinity(temp)) temp=0;
+			if(double.IsInfinity(radiansPerUnit)) radiansPerUnit=0;
 			pieAnglesInRadians= new double[values.Length];
 			pieAnglesInDegrees= new double[values.Length];
 			for(int i=0;i<values.Length;i++){
 				// Angles are negated so slices run counter-clockwise on screen, where y grows
 				// downward. The slices together span -2π radians, i.e. -360 degrees.
-				pieAnglesInRadians[i]=values[i]*temp*-1;
+				pieAnglesInRadians[i]=values[i]*radiansPerUnit*-1;
 				pieAnglesInDegrees[i]=pieAnglesInRadians[i]*180/Math.PI;
 
 			}
@@ -361,11 +361,11 @@ namespace SelmeBex.MG {//MG stands for Micro Graphs
 				runningTotal+=pieAnglesInRadians[i]/2;
 				xPos=(radius+10)*Math.Cos(runningTotal);
 				yPos=(radius+10)*Math.Sin(runningTotal);
-				double temp2=values[i]*100/totSum;
+				double percentage=values[i]*100/totSum;
 				// Only the culture's decimal separator is looked for. A string without it, such as
 				// a whole number, or with an exponent is left uncut.
-				ind= (temp2.ToString()).IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
-				percentageStr = temp2.ToString();
+				ind= (percentage.ToString()).IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
+				percentageStr = percentage.ToString();
 				// When the string has fewer digits than requested, Substring throws and the full
 				// string is kept as is.
 				try{
@@ -448,13 +448,13 @@ namespace SelmeBex.MG {//MG stands for Micro Graphs
 			if(eventsEnabled==false) return;
 			if(ex>insets+xShift && ex<insets+xShift +graphWidth){
 				double r, theta;
-				double tmp1=ex-(insets+xShift + graphWidth/2);
-				double tmp2=ey-(insets+yShift + graphHeight/2);
-				r=Math.Sqrt(tmp1*tmp1+tmp2*tmp2);
+				double dx=ex-(insets+xShift + graphWidth/2);
+				double dy=ey-(insets+yShift + graphHeight/2);
+				r=Math.Sqrt(dx*dx+dy*dy);
 				//distance from the center of the graph
 				if(r<radius){
 					// Atan2 tells points on opposite sides of the center apart: -180 to 180 degrees.
-					theta = Math.Atan2(tmp2, tmp1);
+					theta = Math.Atan2(dy, dx);
 					MessageBox.Show("angle = "+theta*180/Math.PI);
 					return;
 				}
