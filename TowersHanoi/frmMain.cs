@@ -395,9 +395,8 @@ namespace TowersHanoi
 		/// Finds the rod under the dragged disk's last drawn rectangle and stores it in StabBis. It
 		/// needs StabVon set and uses selectedRecScheibe from the latest paint.
 		/// </summary>
-		private bool DarfHierGedroptwerden()
+		private bool DarfHierGedroptWerden()
 		{
-			bool ziel=false;
 			for (int i=0;i<hanoi.staebe.Length;i++)
 			{
 				Stab stab=hanoi.staebe[i];
@@ -415,7 +414,7 @@ namespace TowersHanoi
 					}
 				}
 			}
-			return ziel;
+			return false;
 		}
 		/// <summary>
 		/// Hit-tests only the top disk of each rod and, on a hit, stores the rod and disk for the
@@ -423,7 +422,6 @@ namespace TowersHanoi
 		/// </summary>
 		private bool DarfHierGedragtWerden(Point p)
 		{
-			bool quelle=false;
 			for (int i=0;i<hanoi.staebe.Length;i++)
 			{
 				Stab stab=hanoi.staebe[i];
@@ -442,7 +440,7 @@ namespace TowersHanoi
 					}
 				}
 			}
-			return quelle;
+			return false;
 		}
 		/// <summary>
 		/// Reads AnzScheiben into the game, so menu handlers must set the count before calling
@@ -535,7 +533,7 @@ namespace TowersHanoi
 				{
 					// A drop with no rod under the disk leaves the board as it was. StabVon is
 					// then kept, and the next press on a disk replaces it.
-					if (DarfHierGedroptwerden())
+					if (DarfHierGedroptWerden())
 					{
 						hanoi.MacheZug(StabVon,StabBis);
 						lblZuege.Text=hanoi.getCountZuege().ToString();
