@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections;
-using System.Globalization;
 
 
 namespace SelmeBex.MG
@@ -623,7 +622,6 @@ namespace SelmeBex.MG
 			double yValue;
 			double yDivisionUnit = ((double)graphHeight)/yGrid;
 			double yLabelStep = (maxY - minY)/yGrid;
-			int num;
 			string stringToDisplay;
 			int i2;
 			if(yValuesOn)
@@ -633,21 +631,7 @@ namespace SelmeBex.MG
 				for(i2 = 0;i2*yLabelStep+minY<= maxY;i2++)
 				{	
 					yValue = (yLabelStep)*i2 + minY;
-					num = yValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
-					stringToDisplay = yValue.ToString();
-					try
-					{
-						if(num != -1 && stringToDisplay.IndexOf("E") == -1)
-						{
-							// When num + precision exceeds the string length, Substring throws.
-							// The catch keeps the full string.
-							stringToDisplay = stringToDisplay.Substring(0,num + precision);
-						}
-					}
-					catch(ArgumentOutOfRangeException)
-					{
-						// don not chop off if the length is more than original length..
-					}
+					stringToDisplay = LabelText.Cut(yValue,precision);
 
 					// The label is right-aligned left of the y axis by an estimated 3/4 of the
 					// font size per character.
@@ -663,19 +647,7 @@ namespace SelmeBex.MG
 				{
 					if(!(targetLineValue < minY || targetLineValue > maxY))
 					{
-						num = targetLineValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
-						stringToDisplay = targetLineValue.ToString();
-						try
-						{
-							if(num != -1 && stringToDisplay.IndexOf("E") == -1)
-							{
-								stringToDisplay = stringToDisplay.Substring(0,num + precision);
-							}
-						}
-						catch(ArgumentOutOfRangeException)
-						{
-							// don not chop off if the length is more than original length..
-						}
+						stringToDisplay = LabelText.Cut(targetLineValue,precision);
 						
 						g.DrawString(stringToDisplay,valuesFont,textBrush,
 							(float)(insets+xShift+graphWidth+2),(int)(height-insets+yShift-(targetLineValue-minY)/(yScalingRatio) ));
@@ -688,19 +660,7 @@ namespace SelmeBex.MG
 				for(i2 =0;i2<xDeviceValues.Length;i2++)
 				{
 					yValue = xValues[i2];
-					num = yValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
-					stringToDisplay = yValue.ToString();
-					try
-					{
-						if(num != -1 && stringToDisplay.IndexOf("E") == -1)
-						{
-							stringToDisplay = stringToDisplay.Substring(0,num + precision);
-						}
-					}
-					catch(ArgumentOutOfRangeException)
-					{
-						// don not chop off if the length is more than original length..
-					}
+					stringToDisplay = LabelText.Cut(yValue,precision);
 					g.DrawString(stringToDisplay,
 						valuesFont,textBrush,(float)xDeviceValues[i2],(float)insets+graphHeight+yShift);
 		
@@ -722,35 +682,8 @@ namespace SelmeBex.MG
 				else{
 					mainLabel = Convert.ToString(compareBarDescription.ToArray()[selectedCompareBar-1]);
 				}
-				string xValue;
-				string yValue2;
-		
-				num = selectedXValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
-				xValue = selectedXValue.ToString();
-				try
-				{
-					if(num != -1 && xValue.IndexOf("E") == -1)
-					{
-						xValue = xValue.Substring(0,num + precision);
-					}
-				}
-				catch(ArgumentOutOfRangeException)
-				{
-					// don not chop off if the length is more than original length..
-				}
-				num = selectedYValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
-				yValue2 = selectedYValue.ToString();
-				try
-				{
-					if(num != -1 && yValue2.IndexOf("E") == -1)
-					{
-						yValue2 = yValue2.Substring(0,num + precision);
-					}
-				}
-				catch(ArgumentOutOfRangeException)
-				{
-					// don not chop off if the length is more than original length..
-				}
+				string xValue = LabelText.Cut(selectedXValue,precision);
+				string yValue2 = LabelText.Cut(selectedYValue,precision);
 
 				if(showLabelForTheSelectedBar)
 				{

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Collections;
-using System.Globalization;
 
 namespace SelmeBex.MG
 {
@@ -1320,7 +1319,6 @@ namespace SelmeBex.MG
             // Draw labels along x axis
 
             double labelValue;
-            int index;
             string labelText;
 
             // The x labels are spaced a fifth of the graph apart for xGrid 5, matching the
@@ -1332,20 +1330,7 @@ namespace SelmeBex.MG
             for (int i = 0; (i * xLabelStep + minX) <= maxX; i++)
             {
                 labelValue = xLabelStep * (i) + minX;
-                // This truncates the text and does not round it: the Substring keeps index +
-                // precision characters, which is the separator and precision - 1 digits. For
-                // example, with precision 2, "3.14159" becomes "3.1". If the text is shorter, the
-                // exception is swallowed and the full text is kept. The current culture's decimal
-                // separator is looked for, and a text with an exponent is not cut.
-                index = labelValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
-                labelText = labelValue.ToString();
-                try
-                {
-                    if (index != -1 && labelText.IndexOf("E") == -1)
-
-                        labelText = labelText.Substring(0, index + precision);
-                }
-                catch (ArgumentOutOfRangeException) { }
+                labelText = LabelText.Cut(labelValue,precision);
                 g.DrawString(labelText, valuesFont, textBrush, (float)labelSpacing * i + xShift + insets, (float)insets + graphHeight + yShift);
             }
 
@@ -1357,15 +1342,7 @@ namespace SelmeBex.MG
                 {
                     if (target >= minY && target <= maxY)
                     {
-                        index = target.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
-                        labelText = target.ToString();
-                        try
-                        {
-                            if (index != -1 && labelText.IndexOf("E") == -1)
-
-                                labelText = labelText.Substring(0, index + precision);
-                        }
-                        catch (ArgumentOutOfRangeException) { }
+                        labelText = LabelText.Cut(target,precision);
                         // Target values are written just right of the graph, at the height of
                         // their line.
                         g.DrawString(labelText, valuesFont, textBrush, (float)(this.insets + this.xShift + this.graphWidth + 2), (int)(height - insets + yShift - (target - minY) / yScalingRatio));
@@ -1382,15 +1359,7 @@ namespace SelmeBex.MG
             for (int i = 0; yLabelStep > 0 && (i * yLabelStep + minY) <= maxY; i++)
             {
                 labelValue = yLabelStep * (i) + minY;
-                index = labelValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
-                labelText = labelValue.ToString();
-                try
-                {
-                    if (index != -1 && labelText.IndexOf("E") == -1)
-
-                        labelText = labelText.Substring(0, index + precision);
-                }
-                catch (ArgumentOutOfRangeException) { }
+                labelText = LabelText.Cut(labelValue,precision);
                 // The label is moved left by about three quarters of the font size per character,
                 // so it ends near the y axis.
                 g.DrawString(labelText, valuesFont, textBrush, (float)(this.insets + this.xShift) - labelText.Length * this.valuesFont.Size * 3 / 4 , (this.height - insets + yShift) - (float)labelSpacing * i - this.valuesFont.Size);
@@ -1417,27 +1386,11 @@ namespace SelmeBex.MG
 
                 // Now, take care of the selected value on the x-axis
 
-                index = selectedXValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
-                labelText = selectedXValue.ToString();
-                try
-                {
-                    if (index != -1 && labelText.IndexOf("E") == -1)
-
-                        labelText = labelText.Substring(0, index + precision);
-                }
-                catch (ArgumentOutOfRangeException) { }
+                labelText = LabelText.Cut(selectedXValue,precision);
                 nodeInfo = "(" + labelText + ",";
 
                 // Now, take care of the selected value on the y axis
-                index = selectedYValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
-                labelText = selectedYValue.ToString();
-                try
-                {
-                    if (index != -1 && labelText.IndexOf("E") == -1)
-
-                        labelText = labelText.Substring(0, index + precision);
-                }
-                catch (ArgumentOutOfRangeException) { }
+                labelText = LabelText.Cut(selectedYValue,precision);
                 nodeInfo = nodeInfo + labelText + ")";
 
                 if (showLabelForTheSelectedLine)

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Globalization;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -711,21 +710,7 @@ namespace SelmeBex.MG
 				{
 					if (d >= minY && d <= maxY)
 					{
-						int pointPosition = d.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
-						string t = d.ToString();
-						try
-						{
-							if (pointPosition != -1 && t.IndexOf("E") == -1)
-							{
-								// Cuts the text right after the separator plus precision-1 digits;
-								// a text with an exponent is not cut. A string too short for the
-								// cut throws, is caught, and is kept whole.
-								t = t.Substring(0,pointPosition+precision);
-							}
-						}
-						catch(ArgumentOutOfRangeException)
-						{
-						}
+						string t = LabelText.Cut(d,precision);
 						g.DrawString(t,valuesFont,textBrush,
 							insets+xShift+graphWidth+2,
 							(int)(height - insets+yShift - (d - minY)/yScalingRatio));
@@ -744,18 +729,7 @@ namespace SelmeBex.MG
 				for(int i=0;deltaVal > 0 && i*deltaVal + minY <= maxY;i++)
 				{
 					currentValue = deltaVal*i + minY;
-					int pointPosition = currentValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
-					string t = currentValue.ToString();
-					try
-					{
-						if (pointPosition != -1 && t.IndexOf("E") == -1)
-						{
-							t = t.Substring(0,pointPosition+precision);
-						}
-					}
-					catch(ArgumentOutOfRangeException)
-					{
-					}
+					string t = LabelText.Cut(currentValue,precision);
 					g.DrawString(t,valuesFont,textBrush,
 						(float)insets+ (float)xShift - (t.Length)*(valuesFont.Size)*3f/4f,
 						height - insets+yShift - (float)deltaY*i - valuesFont.Size);
@@ -775,34 +749,10 @@ namespace SelmeBex.MG
 
 
 
-				int pointPosition = selectedXValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
-				string t = selectedXValue.ToString();
-				try
-				{
-					if (pointPosition != -1 && t.IndexOf("E") == -1)
-					{
-						t = t.Substring(0,pointPosition+precision);
-					}
-				}
-				catch(ArgumentOutOfRangeException)
-				{
-				}
-				// Only the date form of the x value is shown. The trimmed numeric text t is
-				// replaced below by the y value.
+				// Only the date form of the x value is shown.
 				string s = "(" + (new DateTime((long)selectedXValue)).ToString(dateTimeFormatStringForNodalValues) + ",";
 			
-				pointPosition = selectedYValue.ToString().IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
-				t = selectedYValue.ToString();
-				try
-				{
-					if (pointPosition != -1 && t.IndexOf("E") == -1)
-					{
-						t = t.Substring(0,pointPosition+precision);
-					}
-				}
-				catch(ArgumentOutOfRangeException)
-				{
-				}
+				string t = LabelText.Cut(selectedYValue,precision);
 				s = s + t + ")";
 				if (showLabelForTheSelectedLine)
 					g.DrawString(label,nodalValuesFont,nodalValuesBrush,

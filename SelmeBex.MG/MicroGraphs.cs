@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.ComponentModel;
-using System.Globalization;
 using System.Windows.Forms;
 namespace SelmeBex.MG {//MG stands for Micro Graphs
 	/// <summary>
@@ -348,7 +347,6 @@ namespace SelmeBex.MG {//MG stands for Micro Graphs
 			//----------------------------Draw labels------------
 			
 			double totSum=sum(values);
-			int ind=0;
 			string s="";
 			string percentageStr="";
 			string valueStr="";
@@ -361,28 +359,10 @@ namespace SelmeBex.MG {//MG stands for Micro Graphs
 				runningTotal+=pieAnglesInRadians[i]/2;
 				xPos=(radius+10)*Math.Cos(runningTotal);
 				yPos=(radius+10)*Math.Sin(runningTotal);
-				double percentage=values[i]*100/totSum;
-				// Only the culture's decimal separator is looked for. A string without it, such as
-				// a whole number, or with an exponent is left uncut.
-				ind= (percentage.ToString()).IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
-				percentageStr = percentage.ToString();
-				// When the string has fewer digits than requested, Substring throws and the full
-				// string is kept as is.
-				try{
-				if(ind!=-1 && percentageStr.IndexOf("E")==-1){
-					// precision already counts the separator itself (see Precision), so Substring
-					// keeps the integer part plus precision-1 digits. "33.3333" with ind=2 and precision
-					// 3 gives "33.33"; precision 0 gives "33".
-					percentageStr=percentageStr.Substring(0,ind+precision);
-					}
-				}catch(System.ArgumentOutOfRangeException){}
-				ind= (values[i].ToString()).IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
-				valueStr = (values[i]).ToString();
-				try{
-				if(ind!=-1 && valueStr.IndexOf("E")==-1){
-					valueStr=valueStr.Substring(0,ind+precision);
-					}
-				}catch(System.ArgumentOutOfRangeException){}
+				// precision already counts the separator itself (see Precision): "33.3333" with
+				// precision 3 gives "33.33", and precision 0 gives "33".
+				percentageStr=LabelText.Cut(values[i]*100/totSum,precision);
+				valueStr=LabelText.Cut(values[i],precision);
 
 				
 				
